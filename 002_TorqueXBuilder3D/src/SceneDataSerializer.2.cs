@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using TorqueBuilder;
+
+
+namespace TorqueXBuilder3D
+{
+    public partial class SceneDataSerializer
+    {
+        /// <summary>
+        /// Partial class; this constructor sets nothing up itself.
+        /// </summary>
+        public SceneDataSerializer()
+        {
+        }
+    }
+}
