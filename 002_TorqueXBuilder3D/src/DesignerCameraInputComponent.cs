@@ -189,7 +189,7 @@ namespace TorqueXBuilder3D
         /// </summary>
         public void ProcessTick(RenveBex.Torque.Sim.Move move, float elapsed)
         {
-
+            ProcessTick2(move, elapsed);
         }
 
         /// <summary>

@@ -49,9 +49,8 @@ namespace TorqueXBuilder3D
         }
 
         /// <summary>
-        /// Refills the package list each time the category changes. Indices here follow the combo's
-        /// sorted order, because Sorted is true, so they depend on the item texts and not on the
-        /// order they were added in.
+        /// Refills the package list each time the category changes. Indices here follow the order
+        /// the items were added in: Skies, Models, Terrains, Textures, Effects.
         /// </summary>
         private void cboCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -422,15 +421,14 @@ namespace TorqueXBuilder3D
             this.cboCategory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboCategory.FormattingEnabled = true;
             this.cboCategory.Items.AddRange(new object[] {
-            this.comboItem5,
-            this.comboItem3,
             this.comboItem2,
+            this.comboItem3,
             this.comboItem1,
-            this.comboItem4});
+            this.comboItem4,
+            this.comboItem5});
             this.cboCategory.Location = new System.Drawing.Point(70, 12);
             this.cboCategory.Name = "cboCategory";
             this.cboCategory.Size = new System.Drawing.Size(145, 21);
-            this.cboCategory.Sorted = true;
             this.cboCategory.TabIndex = 7;
             this.cboCategory.SelectedIndexChanged += new System.EventHandler(this.cboCategory_SelectedIndexChanged);
             // 

@@ -9,8 +9,6 @@ namespace TorqueXBuilder3D
 
     public partial class FormMain : Office2007Form
     {
-        public enum DisplayScaleMode { Display_Stretched, Display_4x3, Display_16x9, Display_1x1 }
-
         public string ApplicationDataPath
         {
             get { return this._pathToApplicationData; }
@@ -276,6 +274,11 @@ namespace TorqueXBuilder3D
 
         public void BlankLevelLoaded()
         {
+            System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+            document.Load(_pathToApplication + @"\TorqueXBuilder3D.exe.config");
+            if (document.DocumentElement.SelectSingleNode("/configuration/settings/showstartup").FirstChild.Value == "Yes") {
+                this.menuProjectStartPage_Click(this, EventArgs.Empty);
+            }
         }
 
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
@@ -567,6 +570,7 @@ namespace TorqueXBuilder3D
             try {
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 this.Text = "*Untitled - " + this._AppliationName;
+                this._pathToProjectFile = this._pathToProjectFile.Replace('/', '\\');
 
                 // A new project goes to the front of the recent list. One already in the list
                 // keeps its position instead of moving up.
@@ -637,6 +641,7 @@ namespace TorqueXBuilder3D
                 this.CreateModelAssetTree(VS.ContentFiles);
                 this.CreateDynamicModelAssetTree(VS.ContentFiles);
                 this.CreateImageAssetTree(VS.ContentFiles);
+                this.CreateAudioAssetTree(VS.ContentFiles);
                 this.menuFileNewScene.Enabled = true;
                 this.menuFileOpenScene.Enabled = true;
                 this.menuFileSaveScene.Enabled = true;

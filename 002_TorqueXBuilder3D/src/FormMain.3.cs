@@ -491,7 +491,7 @@ namespace TorqueXBuilder3D
             public void AddMaterialNode(RenderMaterial material)
             {
                 // The same material goes into _Game.MaterialsArray, the global list and the tree,
-                // in that order. This node's data does not carry the material instance.
+                // in that order. This node's data carries the material instance.
                 _Game.MaterialsArray.Add(material);
                 
                 //Create a node
@@ -501,6 +501,7 @@ namespace TorqueXBuilder3D
                 materialNode.Name = "NodeMaterials_" + material.Name;
                 TreeNodeData _materialData = new TreeNodeData();
                 _materialData.Type = TreeNodeType.MaterialData;
+                _materialData.Data = material;
                 materialNode.Tag = _materialData;
             
                 //add the node to the tree vew

@@ -54,11 +54,11 @@ namespace TorqueXBuilder3D
             // showing.
             Cursor.Current = Cursors.WaitCursor;
 
-            // The scene is saved first, then the editor text is written over the same file and
-            // reloaded, so edits made in the XML view win over the in-memory scene.
-            this.menuFileSaveScene_Click(sender, e);
+            // The editor text is written to the scene file and loaded first, then the scene is
+            // saved, so edits made in the XML view win over the in-memory scene.
             this.xmlEditor.SaveFile(_sceneFilename);
             _Game.LoadScene(_sceneFilename);
+            this.menuFileSaveScene_Click(sender, e);
 
             Cursor.Current = Cursors.Default;
         }
@@ -383,10 +383,9 @@ namespace TorqueXBuilder3D
 
                 }
 
-                // RemovedComponents holds component ToString() values. Removing a component at
-                // index k shifts the later ones down, so the component that moves into slot k is
-                // not checked on this pass.
-                for (int k = 0; k < NewObject.Components.GetNumComponents(); k++)
+                // RemovedComponents holds component ToString() values. The loop runs from the
+                // last index down, so removing the component at index k shifts none still to check.
+                for (int k = NewObject.Components.GetNumComponents() - 1; k >= 0; k--)
                 {
                     TorqueComponent component = NewObject.Components.GetComponentByIndex(k);
 

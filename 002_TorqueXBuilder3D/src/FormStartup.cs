@@ -17,9 +17,7 @@ namespace TorqueXBuilder3D
             xmlDoc.Load(Application.StartupPath + "\\TorqueXBuilder3D.exe.config");
 
             XmlNode root = xmlDoc.DocumentElement;
-            // Needs a settings root with a showstartup child holding text; otherwise the
-            // assignments below throw NullReferenceException.
-            XmlNode selShowStartup = root.SelectSingleNode("/settings/showstartup");
+            XmlNode selShowStartup = root.SelectSingleNode("/configuration/settings/showstartup");
             if (chkShow.Checked)
             {
                 selShowStartup.FirstChild.Value = "Yes";

@@ -1201,9 +1201,9 @@ namespace TorqueXBuilder3D
         /// </summary>
         public void CreateBlankObject()
         {
-            // A bare marker with no name set beyond the engine default. It is not passed through
-            // SelectSceneObject.
+            // A bare marker named after its AutoName. It is not passed through SelectSceneObject.
             TorqueObject blankObject = new TorqueObject();
+            blankObject.Name = blankObject.AutoName;
             T3DSceneComponent sceneComponent = new T3DSceneComponent();
             sceneComponent.Position = _camera.Transform.Translation;
             sceneComponent.SceneGroup = "BlankObject";

@@ -1,0 +1,16 @@
+using System.Collections;
+
+namespace RenveBex.Torque.forms
+{
+    /// <summary>
+    /// Lists the editor fills while it loads a project or scene: model paths, materials and
+    /// object types. ArrayListData receives the list edited in the Object Types dialog.
+    /// </summary>
+    public static class GlobalValues
+    {
+        public static ArrayList ModelsList = new ArrayList();
+        public static ArrayList MaterialsList = new ArrayList();
+        public static ArrayList ObjectTypesList = new ArrayList();
+        public static ArrayList ArrayListData = new ArrayList();
+    }
+}
