@@ -8,8 +8,6 @@ using RenveBex.Torque.MathUtil;
 using RenveBex.Torque.Sim;
 using RenveBex.Torque.Platform;
 using RenveBex.Torque.GFX;
-using RenveBex.Torque.Scripting;
-using RenveBex.Torque.XGuiEngine;
 using System.Windows.Forms;
 using System.ComponentModel;
 using RenveBex.Torque.Core.Xml;

@@ -3,7 +3,6 @@ namespace TorqueXBuilder3D
     using System;
     using System.Collections;
     using System.ComponentModel;
-    using System.Windows;
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
     using System.Collections.Generic;
@@ -14,11 +13,7 @@ namespace TorqueXBuilder3D
     using RenveBex.Torque.SceneGraph;
     using RenveBex.Torque.T3D;
     using RenveBex.Torque.Platform;
-    using RenveBex.Torque.Manager;
-    using RenveBex.Torque.Input;
-    using TorqueXBuilder3D.UI;
 
-    using BuilderFramework;
     using Microsoft.Build.BuildEngine;
 
     using Microsoft.Xna.Framework;

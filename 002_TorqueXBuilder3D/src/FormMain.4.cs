@@ -75,6 +75,7 @@ namespace TorqueXBuilder3D
 
         private void btnQuickFind_Click(object sender, EventArgs e)
         {
+            this.xmlEditor.FindNext(this.txtQuickFind.Text);
         }
 
         #endregion

@@ -1,6 +1,5 @@
 using RenveBex.Torque.Core;
 using RenveBex.Torque.Materials;
-using RenveBex.Torque.GameUtil;
 using RenveBex.Torque.MathUtil;
 using RenveBex.Torque.Sim;
 using RenveBex.Torque.SceneGraph;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using TorqueBuilder;
 
 
 namespace TorqueXBuilder3D

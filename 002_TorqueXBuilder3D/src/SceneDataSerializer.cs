@@ -1,21 +1,5 @@
-using System.Xml.Serialization;
-
-using System.Windows.Forms;
-
-
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Audio;
-
-using RenveBex.Torque.XNA;
 using RenveBex.Torque.Core;
-using RenveBex.Torque.MathUtil;
-using RenveBex.Torque.Serialization;
 using RenveBex.Torque.Core.Xml;
-using TorqueBuilderCore.Mathematics.PrimitivesD3;
-using TorqueBuilderCore.Mathematics.PrimitivesD2;
-using TorqueBuilderCore.Utils;
 
 namespace TorqueXBuilder3D
 {
@@ -52,6 +36,29 @@ namespace TorqueXBuilder3D
             set
             {
                 _sceneData = value;
+            }
+        }
+
+        /// <summary>
+        /// Writes the live scene to path as .txscene XML, the format SceneLoader reads: the registered
+        /// objects that are not marked for delete (gizmo helpers left out) with their components, the
+        /// game's materials and the object types. The file is deleted first; nothing is thrown.
+        /// </summary>
+        public void Serialze(string path)
+        {
+            try
+            {
+                System.IO.File.Delete(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+                System.Collections.Generic.List<TorqueObject> objects = new System.Collections.Generic.List<TorqueObject>();
+                foreach (TorqueObject obj in TorqueObjectDatabase.Instance.FindObjects<TorqueObject>())
+                {
+                    if (!obj.MarkForDelete && obj.Name != "AxisGizmo" && !(obj.Name != null && (obj.Name.StartsWith("Arrow") || obj.Name.StartsWith("Plane"))))
+                        objects.Add(obj);
+                }
+                _game.SceneLoader.Save(path, objects, _game.MaterialsArray, TorqueObjectDatabase.Instance.ObjectTypeNames);
+            }
+            catch (System.Exception)
+            {
             }
         }
       

@@ -1,7 +1,7 @@
 // Stand-in for the engine core: objects, components, the object database, object types and resources.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
+using System.IO;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using RenveBex.Torque.GFX;
@@ -328,31 +328,28 @@ namespace RenveBex.Torque.Core
 
         public Resource<Texture> LoadTexture(string filename)
         {
-            int w = 0, h = 0;
+            string path = Path.DirectorySeparatorChar == '/' ? filename.Replace('\\', '/') : filename;
+            if (!Path.IsPathRooted(path) && CurrentContentManager != null)
+                path = Path.Combine(CurrentContentManager.RootDirectory ?? "", path);
             foreach (string ext in new[] { "", ".png", ".jpg", ".bmp", ".dds" })
             {
-                if (System.IO.File.Exists(filename + ext))
+                if (File.Exists(path + ext))
                 {
                     try
                     {
-                        using (Image img = Image.FromFile(filename + ext))
-                        {
-                            w = img.Width;
-                            h = img.Height;
-                        }
+                        return new Resource<Texture>(Texture2D.FromFile(GFXDevice.Instance.Device, path + ext));
                     }
                     catch (Exception)
                     {
                     }
-                    break;
                 }
             }
-            return new Resource<Texture>(new Texture2D(GFXDevice.Instance.Device, w, h));
+            return new Resource<Texture>();
         }
 
         public Resource<SpriteFont> LoadFont(string name)
         {
-            return new Resource<SpriteFont>(new SpriteFont());
+            return new Resource<SpriteFont>((CurrentContentManager ?? new ContentManager(null)).Load<SpriteFont>(name));
         }
     }
 }

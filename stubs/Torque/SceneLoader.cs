@@ -11,12 +11,13 @@
 //   </Objects>
 // </TorqueSceneData>
 // A property is an element named after a public property of the object, set in file order:
-//   text         string, number, bool, enum (invariant culture); Vector2/3/4 and Quaternion as floats split by spaces
+//   text         string, number, bool, enum (invariant culture); Vector2/3/4 and Quaternion as floats split by spaces;
+//                an object type as its names joined by +
 //   ref="Name"   the material, object or component of that Name: this file's materials, then its objects and
 //                their components, then the registered objects
 //   type="T"     a new object of type T whose child elements are its properties (nested data: terrain data, lights)
 //   <Item> ...   children of an array or list, each written as a property value; <Item null="1"/> is null.
-//                A list property without a setter is filled in place, and so is an object property without a setter.
+//                A list or object property without a setter is filled in place (written for components and nested data only).
 // Types are found by full name in every loaded assembly. The objects are registered in file order once every
 // reference is set. A relative path is taken from the program's folder.
 using System;
@@ -186,7 +187,7 @@ namespace RenveBex.Torque.Core.Xml
 
         static bool _IsSimple(Type t)
         {
-            return t == typeof(string) || t.IsPrimitive || t.IsEnum || t == typeof(decimal) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Quaternion);
+            return t == typeof(string) || t.IsPrimitive || t.IsEnum || t == typeof(decimal) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Quaternion) || t == typeof(TorqueObjectType);
         }
 
         static bool _IsRef(object value)
@@ -295,6 +296,13 @@ namespace RenveBex.Torque.Core.Xml
                 return text;
             if (type.IsEnum)
                 return Enum.Parse(type, text.Trim());
+            if (type == typeof(TorqueObjectType))
+            {
+                TorqueObjectType t = TorqueObjectType.NoObjects;
+                foreach (string name in text.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries))
+                    t += TorqueObjectDatabase.Instance.GetObjectType(name.Trim());
+                return t;
+            }
             string[] parts = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             float[] f = new float[parts.Length];
             if (type == typeof(Vector2) || type == typeof(Vector3) || type == typeof(Vector4) || type == typeof(Quaternion))
@@ -347,9 +355,12 @@ namespace RenveBex.Torque.Core.Xml
             {
                 if (!p.CanRead || p.GetGetMethod() == null || p.GetIndexParameters().Length > 0 || p.Name == "MarkForDelete" || (name != null && p.Name == "Name") || (obj is TorqueObject && p.Name == "Name"))
                     continue;
+                bool canSet = p.GetSetMethod() != null;
+                if (!canSet && obj is TorqueObject)
+                    continue;
                 try
                 {
-                    _WriteValue(e, p.Name, p.PropertyType, p.GetValue(obj, null), p.GetSetMethod() != null, materials, depth);
+                    _WriteValue(e, p.Name, p.PropertyType, p.GetValue(obj, null), canSet, materials, depth);
                 }
                 catch (Exception)
                 {
@@ -376,7 +387,7 @@ namespace RenveBex.Torque.Core.Xml
             }
             if (_IsSimple(t))
             {
-                if (canSet)
+                if (canSet && !(value is TorqueObjectType && ((TorqueObjectType)value).Name == null))
                     _Add(parent, name).InnerText = _Format(value);
                 return;
             }

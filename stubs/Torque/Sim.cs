@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Keys = Microsoft.Xna.Framework.Input.Keys;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using RenveBex.Torque.Core;
 using RenveBex.Torque.T3D;
 
@@ -55,7 +57,7 @@ namespace RenveBex.Torque.Sim
 
         public void BindMove(int device, int obj, MoveMapTypes type, int stick)
         {
-            _bindings.Add(new Binding { Device = device, Object = obj, Type = type, Stick = stick });
+            _Bind(new Binding { Device = device, Object = obj, Type = type, Stick = stick });
         }
 
         public void BindMove(int device, int obj, TorqueInputDevice.Action action, MoveMapTypes type, int stick)
@@ -65,12 +67,19 @@ namespace RenveBex.Torque.Sim
 
         public void BindAction(int device, int obj, Action<float> action)
         {
-            _bindings.Add(new Binding { Device = device, Object = obj, Stick = -1, Action = action });
+            _Bind(new Binding { Device = device, Object = obj, Stick = -1, Action = action });
         }
 
         public void BindCommand(int device, int obj, System.Action make, System.Action brk)
         {
-            _bindings.Add(new Binding { Device = device, Object = obj, Stick = -1, Make = make, Break = brk });
+            _Bind(new Binding { Device = device, Object = obj, Stick = -1, Make = make, Break = brk });
+        }
+
+        // A new binding of the same input (and stick) replaces the old one.
+        void _Bind(Binding b)
+        {
+            _bindings.RemoveAll(x => x.Device == b.Device && x.Object == b.Object && x.Stick == b.Stick && x.Type == b.Type);
+            _bindings.Add(b);
         }
 
         internal Move BuildMove()
@@ -113,47 +122,33 @@ namespace RenveBex.Torque.Sim
         }
     }
 
-    public class InputManager : IMessageFilter
+    public class InputManager
     {
-        static InputManager _instance;
-        HashSet<int> _keys = new HashSet<int>();
-        System.Drawing.Point _lastMouse = Cursor.Position;
+        static InputManager _instance = new InputManager();
+        KeyboardState _keys;
+        System.Drawing.Point _lastMouse = Control.MousePosition;
         Vector2 _mouseDelta;
 
-        InputManager()
-        {
-            Application.AddMessageFilter(this);
-        }
-
-        public static InputManager Instance { get { return _instance ?? (_instance = new InputManager()); } }
+        public static InputManager Instance { get { return _instance; } }
 
         public int FindDevice(string name)
         {
             return name == "keyboard" ? 0 : name == "mouse" ? 1 : -1;
         }
 
-        public bool PreFilterMessage(ref Message m)
-        {
-            if (m.Msg == 0x100 || m.Msg == 0x104)
-                _keys.Add((int)m.WParam & 0xFFFF);
-            else if (m.Msg == 0x101 || m.Msg == 0x105)
-                _keys.Remove((int)m.WParam & 0xFFFF);
-            return false;
-        }
-
         internal void Update()
         {
-            if (Form.ActiveForm == null)
-                _keys.Clear();
-            System.Drawing.Point p = Cursor.Position;
-            _mouseDelta = Form.ActiveForm == null ? Vector2.Zero : new Vector2(p.X - _lastMouse.X, _lastMouse.Y - p.Y) / 20.0f;
+            bool active = Form.ActiveForm != null;
+            _keys = active ? Keyboard.GetState() : new KeyboardState();
+            System.Drawing.Point p = Control.MousePosition;
+            _mouseDelta = active ? new Vector2(p.X - _lastMouse.X, _lastMouse.Y - p.Y) / 20.0f : Vector2.Zero;
             _lastMouse = p;
         }
 
         internal float GetValue(int device, int obj)
         {
             if (device == 0)
-                return _keys.Contains(obj) ? 1.0f : 0.0f;
+                return _keys.IsKeyDown((Keys)obj) ? 1.0f : 0.0f;
             if (device == 1)
                 return obj == 0 ? _mouseDelta.X : _mouseDelta.Y;
             return 0;
