@@ -1,6 +1,7 @@
 // Starts the editor once for every test, the way Main starts it once the trial window has closed
 // with Continue, and runs test steps on the editor's window thread.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -88,7 +89,7 @@ namespace Tests
 
         public static object Field(string name)
         {
-            return typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            return typeof(FormMain).GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
         }
 
         public static T Field<T>(string name)
@@ -101,6 +102,50 @@ namespace Tests
         {
             object target = Field(item);
             Do(() => target.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { EventArgs.Empty }));
+        }
+
+        private static string _project;
+
+        // The game project the tests made, opened once through File > Open Project.
+        public static string Project
+        {
+            get
+            {
+                if (_project == null)
+                {
+                    string project = GameProject.Make();
+                    AnswerFile("openFileDialog", project);
+                    Click("menuFileOpenProject");
+                    _project = project;
+                }
+                return _project;
+            }
+        }
+
+        // Answers the next file dialog of the main form with the given file.
+        public static void AnswerFile(string dialog, string file)
+        {
+            Answer(DialogResult.None, form =>
+            {
+                Controls(form).First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = file;
+                Controls(form).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
+            });
+        }
+
+        // Every node below the given ones, in tree order.
+        public static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        }
+
+        public static TreeNode AssetNode(string name)
+        {
+            return Field<TreeView>("treeAssets").Nodes.Find(name, true)[0];
+        }
+
+        public static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
         }
 
         // Answers the next modal window that opens: fill may set its controls, then it closes with result.
@@ -120,7 +165,10 @@ namespace Tests
                         {
                             fill(modal);
                         }
-                        modal.DialogResult = result;
+                        if (result != DialogResult.None)
+                        {
+                            modal.DialogResult = result;
+                        }
                     }
                 };
                 timer.Start();
