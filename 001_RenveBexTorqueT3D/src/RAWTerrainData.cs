@@ -7,9 +7,14 @@ namespace RenveBex.Torque.T3D
     // row, with no header. A 2^n grid gains a wrapped row and column to make 2^n+1.
     public class RAWTerrainData : TerrainData
     {
+        protected virtual int HeaderSize
+        {
+            get { return 0; }
+        }
+
         public override bool Load()
         {
-            float[,] map = TerrainGrid.Read(_terrainFilename, 0);
+            float[,] map = TerrainGrid.Read(_terrainFilename, HeaderSize);
             if (map == null)
                 return false;
             _Init(map.GetLength(0));

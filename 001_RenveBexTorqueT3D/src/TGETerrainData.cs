@@ -2,17 +2,11 @@ namespace RenveBex.Torque.T3D
 {
     // Terrain heights from a .ter file: a one-byte version, then the same square grid of 16-bit
     // little-endian heights as a .raw file.
-    public class TGETerrainData : TerrainData
+    public class TGETerrainData : RAWTerrainData
     {
-        public override bool Load()
+        protected override int HeaderSize
         {
-            float[,] map = TerrainGrid.Read(_terrainFilename, 1);
-            if (map == null)
-                return false;
-            _Init(map.GetLength(0));
-            _heightMap = map;
-            TerrainGrid.Stats(map, out _minHeight, out _maxHeight, out _meanHeight);
-            return true;
+            get { return 1; }
         }
     }
 }

@@ -459,21 +459,20 @@ namespace TorqueXBuilder3D
         XmlNode _itemGroup;
         XmlDocument _rootDoc;
         string _xmlNamespace;
+    }
 
+    internal class ContentPipelineNodeData
+    {
+        public string importer;
+        public string processor;
 
-        private class ContentPipelineNodeData
+        public ContentPipelineNodeData()
         {
-            public string importer;
-            public string processor;
-
-            public ContentPipelineNodeData()
-            {
-            }
-            public ContentPipelineNodeData(string importer, string processor)
-            {
-                this.importer = importer;
-                this.processor = processor;
-            }
+        }
+        public ContentPipelineNodeData(string importer, string processor)
+        {
+            this.importer = importer;
+            this.processor = processor;
         }
     }
 }
