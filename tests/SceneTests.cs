@@ -1,0 +1,309 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using Microsoft.Xna.Framework;
+using RenveBex.Torque.Core;
+using RenveBex.Torque.Materials;
+using RenveBex.Torque.T3D;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Editor")]
+    public class SceneTests
+    {
+        // Every test starts on a new scene of the opened project (answering No to saving the last one).
+        public SceneTests()
+        {
+            Root = Path.GetDirectoryName(Editor.Project);
+            Prompt(DialogResult.No, () => Editor.Click("menuFileNewScene"));
+        }
+
+        private readonly string Root;
+
+        private static TreeView Scene
+        {
+            get { return Editor.Field<TreeView>("treeSceneGraph"); }
+        }
+
+        // Runs a user step on the window thread and answers the message box it opens, if any, with result;
+        // gives that box's caption.
+        private static string Prompt(DialogResult result, Action step)
+        {
+            string caption = null;
+            Editor.Do(() =>
+            {
+                Timer timer = new Timer();
+                timer.Interval = 100;
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().FullName.Contains("MessageBox"));
+                    if (box != null)
+                    {
+                        caption = box.Text;
+                        box.DialogResult = result;
+                    }
+                };
+                timer.Start();
+                step();
+                timer.Dispose();
+            });
+            return caption;
+        }
+
+        // Selects the asset tree item (ship.dts under a models root) and clicks Add, as the user does.
+        private static void Activate(string node)
+        {
+            TreeNode item = node.StartsWith("NodeRoot") ? Editor.AssetNode(node).Nodes.Cast<TreeNode>().First(n => n.Text == "ship.dts") : Editor.AssetNode(node);
+            Editor.Field<TreeView>("treeAssets").SelectedNode = item;
+            Editor.Click("btnAddAsset");
+        }
+
+        // Adds the item, answering Yes to replacing one that exists; gives the selected scene object.
+        private static TorqueObject Add(string node)
+        {
+            Prompt(DialogResult.Yes, () => Activate(node));
+            return Editor.Game.CurrentlySelectedObject;
+        }
+
+        private static T Get<T>(TorqueObject obj) where T : class
+        {
+            return obj.Components.FindComponent<T>();
+        }
+
+        private static bool Shown(TorqueObject obj)
+        {
+            return Editor.Do(() => Scene.Nodes.Find(obj.Name, true).Length == 1 && obj.IsRegistered);
+        }
+
+        private static object Grid
+        {
+            get { return Editor.Do(() => Editor.Field<PropertyGrid>("propertyGrid").SelectedObject); }
+        }
+
+        private static Vector3 CameraPosition
+        {
+            get { return Get<T3DSceneComponent>(Editor.Game.Camera.Owner).Position; }
+        }
+
+        // The objects of the scene explorer with their values and their components' and materials' values.
+        private static string Describe()
+        {
+            return Editor.Do(() => string.Join("\n", Editor.Nodes(Scene.Nodes).Select(n => Values(TorqueObjectDatabase.Instance.FindObject(n.Name), 0)).OrderBy(s => s)));
+        }
+
+        private static string Values(object o, int depth)
+        {
+            if (o == null || o is string || o.GetType().IsValueType || depth > 6)
+            {
+                return "" + o;
+            }
+            if (o is TorqueObject && depth > 0)
+            {
+                return ((TorqueObject)o).Name;
+            }
+            if (o is IEnumerable)
+            {
+                return "[" + string.Join(",", ((IEnumerable)o).Cast<object>().Select(i => Values(i, depth + 1))) + "]";
+            }
+            TorqueObject obj = o as TorqueObject;
+            return o.GetType().Name + "{" + string.Join(" ", o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0 && (p.GetSetMethod() != null || o is TorqueComponent || typeof(IList).IsAssignableFrom(p.PropertyType)))
+                .Select(p => p.Name + "=" + Values(p.GetValue(o, null), depth + 1))) + "}"
+                + (obj == null ? "" : Values(Enumerable.Range(0, obj.Components.GetNumComponents()).Select(i => obj.Components.GetComponentByIndex(i)).ToList(), depth + 1));
+        }
+
+        [Fact]
+        public void NewSceneAsksToSaveThenEmptiesTheScene()
+        {
+            TorqueObject box = Add("NodeBox");
+            Assert.Equal("Warning", Prompt(DialogResult.Cancel, () => Editor.Click("menuFileNewScene")));
+            Assert.True(Shown(box));
+            Prompt(DialogResult.No, () => Editor.Click("menuFileNewScene"));
+            Assert.False(box.IsRegistered);
+            Assert.Equal(new[] { "SceneGraph", "RigidManager" }, Editor.Do(() => Scene.Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray()));
+            Assert.True(Editor.Game.Camera.Owner.IsRegistered);
+        }
+
+        [Fact]
+        public void SaveAsThenOpenGivesBackTheObjectsComponentsValuesAndMaterials()
+        {
+            TorqueObject box = Add("NodeBox");
+            Editor.Do(() => Get<T3DBox>(box).Size = new Vector3(1, 2, 3));
+            foreach (string node in new[] { "nodeTerrain", "NodePointLight", "nodeTrigger", "nodeSun", "nodeSkyDusk", "NodeRootDynamicModels" })
+            {
+                Add(node);
+            }
+            string before = Describe();
+            string file = Path.Combine(Root, "data", "levels", "saved" + Path.GetRandomFileName() + ".txscene");
+            Editor.AnswerFile("saveFileDialog", file);
+            Editor.Click("menuFileSaveSceneAs");
+            Prompt(DialogResult.No, () => Editor.Click("menuFileNewScene"));
+            Assert.NotEqual(before, Describe());
+            Editor.AnswerFile("openFileDialog", file);
+            Editor.Click("menuFileOpenScene");
+            Assert.Equal(before, Describe());
+            XTerrain terrain = TorqueObjectDatabase.Instance.FindObject<XTerrain>();
+            Assert.Contains(((TGETerrainData)terrain.Data).DetailMaterial, Editor.Do(() => Editor.AssetNode("NodeMaterials").Nodes.Cast<TreeNode>().Select(n => n.Tag.GetType().GetProperty("Data").GetValue(n.Tag, null)).ToList()));
+
+            // Save writes to the scene's file without asking.
+            box = TorqueObjectDatabase.Instance.FindObject<TorqueObject>(box.Name);
+            Editor.Do(() => Get<T3DSceneComponent>(box).Position = new Vector3(7, 8, 9));
+            Assert.Null(Prompt(DialogResult.Cancel, () => Editor.Click("menuFileSaveScene")));
+            Prompt(DialogResult.No, () => Editor.Click("menuFileNewScene"));
+            Editor.AnswerFile("openFileDialog", file);
+            Editor.Click("menuFileOpenScene");
+            Assert.Equal(new Vector3(7, 8, 9), Get<T3DSceneComponent>(TorqueObjectDatabase.Instance.FindObject<TorqueObject>(box.Name)).Position);
+        }
+
+        [Fact]
+        public void OpenSceneSaysWhenTheFileIsNoScene()
+        {
+            string file = Path.Combine(Root, "data", "levels", "broken.txscene");
+            File.WriteAllText(file, "<TorqueSceneData>");
+            Editor.AnswerFile("openFileDialog", file);
+            Assert.Equal("Unable to Open Scene", Prompt(DialogResult.OK, () => Editor.Click("menuFileOpenScene")));
+            Prompt(DialogResult.No, () => Editor.Click("menuFileNewScene"));
+        }
+
+        [Theory]
+        [InlineData("NodeRootModels", typeof(T3DStaticTSRenderComponent))]
+        [InlineData("NodeRootDynamicModels", typeof(T3DTSRenderComponent))]
+        public void AddModelMakesAStaticOrDynamicShape(string root, Type render)
+        {
+            TorqueObject ship = Add(root);
+            T3DRigidComponent rigid = Get<T3DRigidComponent>(ship);
+            Assert.EndsWith(@"\data\models\ship.dts", (string)render.GetProperty("ShapeName").GetValue(ship.Components.FindComponent<T3DRenderComponent>(), null));
+            Assert.IsType(render, ship.Components.FindComponent<T3DRenderComponent>());
+            Assert.Equal(render == typeof(T3DStaticTSRenderComponent), rigid.Immovable);
+            Assert.Same(TorqueObjectDatabase.Instance.FindObject<TorqueObject>("RigidManager"), rigid.RigidManager);
+            Assert.True(Shown(ship));
+            Assert.Same(ship, Grid);
+        }
+
+        [Fact]
+        public void SkyCopiesItsSixImagesIntoTheProjectAndOnlyOneSkyStays()
+        {
+            string[] files = new[] { "back", "bottom", "front", "left", "right", "top" }.Select(side => Path.Combine(Root, "data", "skies", "dusk_" + side + ".jpg")).ToArray();
+            Array.ForEach(files, File.Delete);
+            Sky sky = (Sky)Add("nodeSkyDusk");
+            Assert.All(files, f => Assert.True(File.Exists(f)));
+            Assert.EndsWith(@"\data\skies\dusk_front", sky.Sides[0]);
+            Assert.True(Shown(sky));
+            Assert.Equal("Object Exists", Prompt(DialogResult.No, () => Activate("nodeSkyNight")));
+            Assert.Same(sky, TorqueObjectDatabase.Instance.FindObjects<Sky>().Single());
+            Sky night = (Sky)Add("nodeSkyNight");
+            Assert.Same(night, TorqueObjectDatabase.Instance.FindObjects<Sky>().Single());
+            Assert.EndsWith("night_front", night.Sides[0]);
+        }
+
+        [Theory]
+        [InlineData("nodeSun", "Sun")]
+        [InlineData("nodeSpawner", "T3DSpawnPointComponent")]
+        [InlineData("nodeTrigger", "T3DTriggerComponent")]
+        [InlineData("NodePointLight", "T3DLightComponent")]
+        [InlineData("NodeDirectionalLight", "T3DLightComponent")]
+        [InlineData("NodeDefaultParticleEffect", "T3DParticleEffectComponent")]
+        [InlineData("NodeBox", "T3DBox")]
+        [InlineData("NodeSphere", "T3DSphere")]
+        [InlineData("NodePlane", "T3DPlane")]
+        [InlineData("NodeTorqueObject", "T3DSceneComponent")]
+        public void AddSceneObjectMakesItSelectedAndShownInTheExplorer(string node, string kind)
+        {
+            TorqueObject obj = Add(node);
+            Assert.True(obj.GetType().Name == kind || Enumerable.Range(0, obj.Components.GetNumComponents()).Any(i => obj.Components.GetComponentByIndex(i).GetType().Name == kind));
+            Assert.NotNull(obj.Name);
+            Assert.True(Shown(obj));
+            Assert.Same(obj, Grid);
+        }
+
+        [Theory]
+        [InlineData("nodeTerrain", typeof(TGETerrainData), "terrain.ter")]
+        [InlineData("NodeAtlasTerrain", typeof(RAWTerrainData), "terrain.raw")]
+        [InlineData("NodeProcTerrain", typeof(GeneratedTerrainData), "Desert01.png")]
+        public void TerrainMakesAnXTerrainWithItsDataKind(string node, Type data, string file)
+        {
+            file = Path.Combine(Root, "data", "terrains", file);
+            File.Delete(file);
+            XTerrain terrain = (XTerrain)Add(node);
+            Assert.IsType(data, terrain.Data);
+            Assert.True(terrain.Data.GridSize > 1);
+            Assert.True(File.Exists(file));
+            Assert.Same(terrain, TorqueObjectDatabase.Instance.FindObjects<XTerrain>().Single());
+            Assert.Same(terrain, Grid);
+            Assert.Equal("Terrain Data", Editor.Do(() => Editor.Field<ComboBox>("cboComponentProperties").Items.Cast<object>().Last().ToString()));
+        }
+
+        [Fact]
+        public void SceneExplorerSelectsAndDeletesAfterConfirming()
+        {
+            TorqueObject box = Add("NodeBox");
+            TorqueObject sphere = Add("NodeSphere");
+            Editor.Do(() =>
+            {
+                Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerScene");
+                Scene.SelectedNode = Scene.Nodes.Find(box.Name, true)[0];
+            });
+            Assert.Same(box, Editor.Game.CurrentlySelectedObject);
+            Assert.Same(box, Grid);
+            Assert.Equal("Delete Warning", Prompt(DialogResult.No, () => Editor.Click("btnSceneDeleteObject")));
+            Assert.True(Shown(box));
+            Prompt(DialogResult.Yes, () => Editor.Click("btnSceneDeleteObject"));
+            Assert.False(box.IsRegistered);
+            Assert.Empty(Editor.Do(() => Scene.Nodes.Find(box.Name, true)));
+            Assert.Null(Editor.Game.CurrentlySelectedObject);
+            Assert.True(Shown(sphere));
+            Editor.Do(() => Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerAssets"));
+        }
+
+        [Fact]
+        public void CameraAndObjectMoveToEachOther()
+        {
+            T3DSceneComponent box = Get<T3DSceneComponent>(Add("NodeBox"));
+            Editor.Click("menuViewSetCameraOrigin");
+            Assert.Equal(Vector3.Zero, CameraPosition);
+            Editor.Click("btnMoveToCamera");
+            Assert.Equal(Vector3.Zero, box.Position);
+            Editor.Do(() => box.Position = new Vector3(3, 4, 5));
+            Editor.Click("btnMoveCameraToObject");
+            Assert.Equal(new Vector3(3, 4, 5), CameraPosition);
+        }
+
+        [Fact]
+        public void DropToGroundPutsTheObjectOnTheTerrainOrSaysThereIsNone()
+        {
+            Add("NodeBox");
+            Assert.Equal("Unable to Drop Scene Object", Prompt(DialogResult.OK, () => Editor.Click("btnMoveObjectToGround")));
+            XTerrain terrain = (XTerrain)Add("nodeTerrain");
+            T3DSceneComponent box = Get<T3DSceneComponent>(Add("NodeBox"));
+            foreach (float z in new[] { 500f, -500f })
+            {
+                Editor.Do(() => box.Position = new Vector3(20, 36, z));
+                Editor.Click("btnMoveObjectToGround");
+                Assert.Equal(20, box.Position.X, 2);
+                Assert.Equal(36, box.Position.Y, 2);
+                Assert.Equal(terrain.Data.GetHeight(2.5f, 4.5f), box.Position.Z, 1);
+            }
+        }
+
+        [Fact]
+        public void PasteAddsACopyOfTheCopiedObjectAtTheCamera()
+        {
+            TorqueObject box = Add("NodeBox");
+            Editor.Do(() => Get<T3DBox>(box).Size = new Vector3(1, 2, 3));
+            Editor.Click("menuEditCopy");
+            Editor.Do(() => Get<T3DSceneComponent>(box).Position = new Vector3(3, 4, 5));
+            Editor.Click("menuEditPaste");
+            TorqueObject copy = Editor.Game.CurrentlySelectedObject;
+            Assert.NotSame(box, copy);
+            Assert.True(Shown(copy) && Shown(box));
+            Assert.Equal(new Vector3(1, 2, 3), Get<T3DBox>(copy).Size);
+            Assert.Same(Get<T3DBox>(box).Material, Get<T3DBox>(copy).Material);
+            Assert.Equal(CameraPosition, Get<T3DSceneComponent>(copy).Position);
+            Assert.Equal(new Vector3(3, 4, 5), Get<T3DSceneComponent>(box).Position);
+        }
+    }
+}
