@@ -67,12 +67,6 @@ namespace TorqueXBuilder3D
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (this._object == null)
-            {
-                MessageBoxEx.Show(this, "Select an object in the scene first.", "Add Component");
-                base.DialogResult = DialogResult.Cancel;
-                return;
-            }
             this.AddedComponents.Clear();
             this.RemovedComponents.Clear();
             for (int i = 0; i < this.lstComponents.Items.Count; i++)

@@ -696,7 +696,7 @@ namespace TorqueXBuilder3D
                     RenveBex.Torque.Core.ResourceManager.Instance.CurrentContentManager.RootDirectory = this._pathToProjectRuntimeFolder;
                 }
 
-                this.fileSystemWatcher.Path = this._pathToProjectRootFolder;
+                this.fileSystemWatcher.Path = this._pathToProjectRootFolder.Replace('\\', '/');
 
                 this.Panel3D.Visible = true;
                 this._isProjectLoaded = true;

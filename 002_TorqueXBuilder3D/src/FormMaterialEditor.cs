@@ -146,7 +146,7 @@ namespace TorqueXBuilder3D
             }
             else if ((this.Filename != null) && (this.Filename.Length > 0))
             {
-                this.imgPreview.Load(this.Filename);
+                this.imgPreview.Load(this.Filename.Replace('\\', '/'));
                 this.lstMaterialTextures.SelectedItem = this.Filename;
                 this.cboMaterialType.SelectedIndex = 3;
                 this.txtMaterialName.Text = "Material1";
@@ -311,7 +311,7 @@ namespace TorqueXBuilder3D
             // SelectedIndex is -1 when nothing is selected, so the preview is left unchanged.
             if (this.lstMaterialTextures.SelectedIndex >= 0)
             {
-                this.imgPreview.Load(this.Filenames[this.lstMaterialTextures.SelectedIndex].ToString());
+                this.imgPreview.Load(this.Filenames[this.lstMaterialTextures.SelectedIndex].ToString().Replace('\\', '/'));
             }
             // The casts below assume the material was created to match the selected type. Both
             // this handler and the type handler keep those two in step.

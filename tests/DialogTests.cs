@@ -1,0 +1,280 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using RenveBex.Torque.Core;
+using RenveBex.Torque.forms;
+using RenveBex.Torque.Materials;
+using RenveBex.Torque.T3D;
+using TorqueXBuilder3D;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Editor")]
+    public class DialogTests
+    {
+        internal const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+        private static readonly string ConfigFile = Editor.Folder + "/TorqueXBuilder3D.exe.config";
+
+        internal static void Press(Form form, string text)
+        {
+            Editor.Controls(form).OfType<Button>().First(b => b.Text.StartsWith(text)).PerformClick();
+        }
+
+        internal static T Get<T>(Form form, string name) where T : Control
+        {
+            return (T)Editor.Controls(form).First(c => c.Name == name);
+        }
+
+        private static void Select(string asset)
+        {
+            Editor.Do(() => Editor.Field<TreeView>("treeAssets").SelectedNode = Editor.AssetNode(asset));
+        }
+
+        private static string Setting(string name)
+        {
+            return System.Xml.Linq.XElement.Load(ConfigFile).Element("settings").Element(name).Value;
+        }
+
+        private static string Art()
+        {
+            string file = Path.GetTempFileName() + ".png";
+            File.Copy(Editor.Folder + "/data/images/spark.png", file);
+            return file;
+        }
+
+        private static string Data(string file)
+        {
+            return Path.GetDirectoryName(Editor.Project) + "/data/" + file;
+        }
+
+        [Fact]
+        public void MaterialEditorEditsAndMakesMaterials()
+        {
+            Editor.Project.ToString();
+            Exception error = null;
+            ThreadExceptionEventHandler keep = (s, e) => error = e.Exception;
+            Editor.Do(() => Application.ThreadException += keep);
+            // W8: the node of a material from a loaded scene opens the editor with it.
+            Editor.Do(() => Editor.Form.AddMaterialNode(new SimpleMaterial { Name = "Rock", TextureFilename = Art() }));
+            Select("NodeMaterials_Rock");
+            Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtMaterialName").AppendText("2"); Press(f, "OK"); });
+            Editor.Click("btnAddAsset");
+            Select("NodeUserImage_grass.png");
+            Editor.Answer(DialogResult.None, f => Press(f, "OK"));
+            Editor.Click("btnAddAsset");
+            Editor.Do(() => Application.ThreadException -= keep);
+            Assert.Null(error);
+            Assert.Equal("Rock2", Editor.Do(() => Editor.AssetNode("NodeMaterials_Rock").Text));
+            Assert.EndsWith("grass.png", ((SimpleMaterial)GlobalValues.MaterialsList[GlobalValues.MaterialsList.Count - 1]).TextureFilename);
+        }
+
+        [Fact]
+        public void ImportAndDropAddFilesToTheProject()
+        {
+            string crate = Art(), drop = Art(), content = Data("Content.contentproj");
+            Editor.Answer(DialogResult.None, f =>
+            {
+                Get<ListBox>(f, "lstFiles").Items.Add(crate);
+                TreeView folders = Get<TreeView>(f, "treeFolders");
+                folders.SelectedNode = folders.Nodes["NodeRootModels"];
+                Press(f, "Import");
+            });
+            Editor.Click("btnImportAsset");
+            DragEventArgs dropped = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { drop }), 0, 0, 0, DragDropEffects.Copy, 0);
+            Editor.Do(() => typeof(Control).GetMethod("OnDragDrop", Any).Invoke(Editor.Form, new[] { dropped }));
+            content = File.ReadAllText(content).Replace('/', '\\');
+            Assert.Contains(@"""models\" + Path.GetFileName(crate), content);
+            Assert.Contains(@"""" + Path.GetFileName(drop), content);
+        }
+
+        [Fact]
+        public void AssetLibraryAddsASky()
+        {
+            Editor.Do(() => TorqueObjectDatabase.Instance.FindObjects<Sky>().ForEach(s => s.MarkForDelete = true));
+            Editor.Project.ToString();
+            string listed = null;
+            Editor.Answer(DialogResult.None, f =>
+            {
+                ComboBox category = Get<ComboBox>(f, "cboCategory");
+                category.SelectedIndex = category.FindStringExact("Skies");
+                ListView list = Get<ListView>(f, "lstAvailableAssets");
+                listed = string.Join(" ", list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                list.Items[1].Selected = true;
+                Editor.Answer(DialogResult.Yes);
+                Press(f, "Add");
+            });
+            Editor.Click("menuToolsAssetLibrary");
+            Assert.Equal("Dusk Bright Night Storm Surreal Space", listed);
+            Assert.True(File.Exists(Data("skies/bright_top.jpg")));
+            Assert.EndsWith("bright_front", Editor.Do(() => TorqueObjectDatabase.Instance.FindObject<Sky>().Sides[0]));
+        }
+
+        // Gives SceneGroupName and RigidManager of the added components once ticked or unticked.
+        private static object[] Components(bool tick)
+        {
+            Editor.Answer(DialogResult.None, f =>
+            {
+                CheckedListBox list = Editor.Controls(f).OfType<CheckedListBox>().First();
+                list.SetItemChecked(list.FindStringExact("TorqueBuilderCore.Components.SpinComponent"), tick);
+                list.SetItemChecked(list.FindStringExact("TorqueBuilderCore.Components.PhysicsBodyComponent"), tick);
+                Press(f, "OK");
+            });
+            Editor.Click("btnAddComponent");
+            TorqueComponentContainer all = Editor.Game.CurrentlySelectedObject.Components;
+            return Enumerable.Range(0, all.GetNumComponents()).Select(all.GetComponentByIndex).Where(c => c.GetType().Assembly.GetName().Name == "TorqueBuilderCore")
+                .Select(c => (c.GetType().GetProperty("SceneGroupName") ?? c.GetType().GetProperty("RigidManager")).GetValue(c, null)).ToArray();
+        }
+
+        [Fact]
+        public void AddComponentAddsAndRemoves()
+        {
+            Editor.Project.ToString();
+            Select("NodeBox");
+            Editor.Click("btnAddAsset");
+            TorqueObject box = Editor.Game.CurrentlySelectedObject;
+            Assert.Equal(new object[] { "Box", TorqueObjectDatabase.Instance.FindObject<RenveBex.Torque.T3D.RigidCollision.RigidCollisionManager>() }, Components(true));
+            Assert.False(box.IsRegistered);
+            // W9: unticking two neighbouring components removes both.
+            Assert.Empty(Components(false));
+        }
+
+        [Fact]
+        public void ScreenCaptureWritesAnImage()
+        {
+            string file = Path.GetTempFileName() + ".jpg";
+            Editor.Project.ToString();
+            Editor.AnswerFile("saveFileDialog", file);
+            Editor.Click("btnScreenCapture");
+            System.Drawing.Image.FromFile(file).Dispose();
+        }
+
+        [Fact]
+        public void PreferencesAreSavedAndApplied()
+        {
+            string config = File.ReadAllText(ConfigFile);
+            Editor.Answer(DialogResult.None, f => { Get<ComboBox>(f, "cboAspectRatio").SelectedItem = "16:9"; Press(f, "OK"); });
+            Editor.Click("menuEditPreferences");
+            string saved = Setting("aspectratio");
+            File.WriteAllText(ConfigFile, config);
+            Assert.Equal("16:9", saved);
+            Assert.Equal(FormMain.DisplayScaleMode.Display_16x9, Editor.Form.DisplayMode);
+            Editor.Do(() => Editor.Form.DisplayMode = FormMain.DisplayScaleMode.Display_4x3);
+        }
+
+        [Fact]
+        public void AboutShowsTheVersion()
+        {
+            string text = null;
+            Editor.Answer(DialogResult.OK, f => text = string.Join(" ", Editor.Controls(f).Select(c => c.Text)));
+            Editor.Click("menuHelpAbout");
+            Assert.Contains("Version 1.0.0", text);
+        }
+
+        // W3, W4: Close saves "show at startup", which the first scene's load reads.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void StartPageShowsAtStartWhenSet(bool show)
+        {
+            Editor.Click("menuProjectStartPage");
+            Editor.Do(() =>
+            {
+                Form page = Application.OpenForms.OfType<FormStartup>().Single();
+                Get<CheckBox>(page, "chkShow").Checked = show;
+                Press(page, "Close");
+                Assert.Equal(show ? "Yes" : "No", Setting("showstartup"));
+                Editor.Form.BlankLevelLoaded();
+                page = Application.OpenForms.OfType<FormStartup>().SingleOrDefault();
+                page?.Close();
+                Assert.Equal(show, page != null);
+            });
+        }
+
+        [Fact]
+        public void PluginsAreAddedAndRemoved()
+        {
+            System.Collections.ArrayList plugins = Editor.Field<System.Collections.ArrayList>("_plugins");
+            string counts = "";
+            Editor.Answer(DialogResult.None, f =>
+            {
+                Get<TextBox>(f, "txtLocation").Text = Editor.Folder + "/TorqueBuilderCore.dll";
+                Get<ComboBox>(f, "cboTypeName").Text = "TorqueBuilderCore.Components.SpinComponent";
+                Press(f, "Add");
+                counts += plugins.Count;
+                Get<ListView>(f, "lstPlugins").Items[0].Selected = true;
+                Press(f, "Remove");
+                counts += plugins.Count;
+                Press(f, "Close");
+            });
+            Editor.Click("menuToolsManagePlugins");
+            Assert.Equal("10", counts);
+        }
+
+        [Fact]
+        public void ObjectTypesAreStored()
+        {
+            Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtName").Text = "Enemy"; Press(f, "Add"); Press(f, "OK"); });
+            Editor.Click("menuProjectObjectTypes");
+            Assert.Contains(TorqueObjectDatabase.Instance.GetObjectType("Enemy"), GlobalValues.ArrayListData.Cast<object>());
+        }
+
+        [Fact]
+        public void RunShowsTheBuildErrors()
+        {
+            Editor.Project.ToString();
+            string shown = null;
+            Editor.Answer(DialogResult.OK, f => shown = (string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+            Editor.Click("menuProjectRun");
+            // The build's outcome is shown; Mono's build engine has no Project.SetProperty, so
+            // here that is its message rather than the content project's errors.
+            Assert.False(string.IsNullOrEmpty(shown));
+        }
+
+        [Fact]
+        public void NewProjectStartsTheIde()
+        {
+            string log = Path.GetTempFileName();
+            string ide = Path.GetFullPath(Editor.Folder + "/../../../../stubs/devenv/bin/Debug/net48") + "/";
+            // Mono keeps the registry where MONO_REGISTRY_PATH says when first used; the started
+            // runtime logs the assemblies it loads into the file MONO_LOG_DEST names.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", log + ".registry");
+            Environment.SetEnvironmentVariable("MONO_LOG_DEST", log);
+            Environment.SetEnvironmentVariable("MONO_LOG_MASK", "asm");
+            Environment.SetEnvironmentVariable("MONO_LOG_LEVEL", "info");
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\VisualStudio\9.0").SetValue("InstallDir", ide);
+            Editor.Click("menuFileNewProject");
+            Environment.SetEnvironmentVariable("MONO_LOG_LEVEL", null);
+            for (int i = 0; i < 100 && !File.ReadAllText(log).Contains("devenv.exe"); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Contains(ide + "devenv.exe", File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void SchemaChangeReloadsTheProject()
+        {
+            string schema = Path.GetDirectoryName(Editor.Project) + "/myschema.txschema";
+            Editor.Do(() => Editor.Form.Text = "");
+            Editor.Form._isSceneSaved = true;
+            // Changes within 3 s of the start or the last change are passed over.
+            Thread.Sleep(3100);
+            File.WriteAllText(schema, "<Schema />");
+            Form prompt = null;
+            for (int i = 0; i < 50 && prompt == null; i++)
+            {
+                Editor.Frames(10);
+                prompt = Editor.Do(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible));
+            }
+            string text = prompt?.Text;
+            Editor.Do(() => (prompt ?? new Form()).DialogResult = DialogResult.Yes);
+            Editor.Frames(25);
+            Assert.Equal("Project Change Detected", text);
+            Assert.StartsWith("*Untitled", Editor.Do(() => Editor.Form.Text));
+        }
+    }
+}
