@@ -1,5 +1,6 @@
 // Stand-in for the syntax-highlighting editor control: a plain-text RichTextBox that loads, saves, undoes, redoes and finds.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -30,6 +31,9 @@ namespace QWhale.Editor
     public class SyntaxEdit : RichTextBox
     {
         private SearchDialog dialog;
+        private readonly Stack<string> undo = new Stack<string>();
+        private readonly Stack<string> redo = new Stack<string>();
+        private string last = "";
 
         public SyntaxEdit()
         {
@@ -51,7 +55,41 @@ namespace QWhale.Editor
         public new void LoadFile(string path)
         {
             Text = File.ReadAllText(path);
-            ClearUndo();
+            undo.Clear();
+            redo.Clear();
+        }
+
+        // Undo keeps whole-text snapshots: Mono's own undo drops characters when a selection is
+        // replaced.
+        protected override void OnTextChanged(EventArgs e)
+        {
+            if (Text != last)
+            {
+                undo.Push(last);
+                redo.Clear();
+                last = Text;
+            }
+            base.OnTextChanged(e);
+        }
+
+        public new void Undo()
+        {
+            Step(undo, redo);
+        }
+
+        public new void Redo()
+        {
+            Step(redo, undo);
+        }
+
+        private void Step(Stack<string> from, Stack<string> to)
+        {
+            if (from.Count > 0)
+            {
+                to.Push(last);
+                last = from.Pop();
+                Text = last;
+            }
         }
 
         public new void SaveFile(string path)
