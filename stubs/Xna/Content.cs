@@ -18,17 +18,11 @@ namespace Microsoft.Xna.Framework.Content
         private static readonly string[] imageExtensions = { "", ".png", ".jpg", ".bmp", ".gif", ".tga", ".dds" };
         private readonly Dictionary<string, object> loaded = new Dictionary<string, object>();
 
-        public ContentManager(IServiceProvider serviceProvider) : this(serviceProvider, "")
+        public ContentManager(IServiceProvider serviceProvider)
         {
+            RootDirectory = "";
         }
 
-        public ContentManager(IServiceProvider serviceProvider, string rootDirectory)
-        {
-            ServiceProvider = serviceProvider;
-            RootDirectory = rootDirectory;
-        }
-
-        public IServiceProvider ServiceProvider { get; private set; }
         public string RootDirectory { get; set; }
 
         // Texture assets are read from image files of the asset name; fonts load as empty SpriteFonts.
@@ -50,13 +44,11 @@ namespace Microsoft.Xna.Framework.Content
 
         private Texture2D LoadTexture(string assetName)
         {
-            GraphicsDeviceManager gdm = ServiceProvider == null ? null
-                : ServiceProvider.GetService(typeof(GraphicsDeviceManager)) as GraphicsDeviceManager;
             foreach (string ext in imageExtensions)
             {
                 string path = Path.Combine(RootDirectory ?? "", assetName + ext);
                 if (File.Exists(path) && (ext != "" || Path.HasExtension(path)))
-                    return Texture2D.FromFile(gdm == null ? null : gdm.GraphicsDevice, path);
+                    return Texture2D.FromFile(null, path);
             }
             throw new ContentLoadException("File not found: " + assetName);
         }

@@ -52,27 +52,6 @@ namespace Microsoft.Xna.Framework
         public override string Title { get { return Form.Text; } set { Form.Text = value; } }
     }
 
-    public class GameServiceContainer : IServiceProvider
-    {
-        private readonly Dictionary<Type, object> services = new Dictionary<Type, object>();
-
-        public void AddService(Type type, object provider)
-        {
-            services[type] = provider;
-        }
-
-        public void RemoveService(Type type)
-        {
-            services.Remove(type);
-        }
-
-        public object GetService(Type type)
-        {
-            object o;
-            return services.TryGetValue(type, out o) ? o : null;
-        }
-    }
-
     public class Game : IDisposable
     {
         private readonly FormGameWindow window = new FormGameWindow();
@@ -81,19 +60,16 @@ namespace Microsoft.Xna.Framework
 
         public Game()
         {
-            Services = new GameServiceContainer();
-            Content = new ContentManager(Services);
+            Content = new ContentManager(null);
             Mouse.WindowHandle = window.Handle;
             TargetElapsedTime = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
             IsFixedTimeStep = true;
         }
 
         public GameWindow Window { get { return window; } }
-        public GameServiceContainer Services { get; private set; }
         public ContentManager Content { get; set; }
         public TimeSpan TargetElapsedTime { get; set; }
         public bool IsFixedTimeStep { get; set; }
-        public bool IsMouseVisible { get; set; }
 
         public GraphicsDevice GraphicsDevice
         {
@@ -193,17 +169,12 @@ namespace Microsoft.Xna.Framework
         {
             this.game = game;
             game.GraphicsManager = this;
-            game.Services.AddService(typeof(GraphicsDeviceManager), this);
             PreferredBackBufferWidth = 800;
             PreferredBackBufferHeight = 600;
-            SynchronizeWithVerticalRetrace = true;
         }
 
         public int PreferredBackBufferWidth { get; set; }
         public int PreferredBackBufferHeight { get; set; }
-        public bool IsFullScreen { get; set; }
-        public bool PreferMultiSampling { get; set; }
-        public bool SynchronizeWithVerticalRetrace { get; set; }
 
         public GraphicsDevice GraphicsDevice
         {
@@ -214,28 +185,11 @@ namespace Microsoft.Xna.Framework
             }
         }
 
-        public event EventHandler DeviceCreated;
-        public event EventHandler DeviceReset;
-
         internal void CreateDevice()
         {
             if (device != null)
                 return;
             device = new GraphicsDevice(PreferredBackBufferWidth, PreferredBackBufferHeight, game.Window.Handle);
-            if (DeviceCreated != null)
-                DeviceCreated(this, EventArgs.Empty);
-        }
-
-        public void ApplyChanges()
-        {
-            if (device == null)
-            {
-                CreateDevice();
-                return;
-            }
-            device.Resize(PreferredBackBufferWidth, PreferredBackBufferHeight);
-            if (DeviceReset != null)
-                DeviceReset(this, EventArgs.Empty);
         }
     }
 }

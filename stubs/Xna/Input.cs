@@ -106,7 +106,6 @@ namespace Microsoft.Xna.Framework.Input
         {
             X = x;
             Y = y;
-            ScrollWheelValue = scrollWheel;
             LeftButton = leftButton;
             MiddleButton = middleButton;
             RightButton = rightButton;
@@ -116,7 +115,6 @@ namespace Microsoft.Xna.Framework.Input
 
         public int X { get; private set; }
         public int Y { get; private set; }
-        public int ScrollWheelValue { get; private set; }
         public ButtonState LeftButton { get; private set; }
         public ButtonState MiddleButton { get; private set; }
         public ButtonState RightButton { get; private set; }
