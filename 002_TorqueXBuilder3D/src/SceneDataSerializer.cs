@@ -1,4 +1,16 @@
+using System.Xml.Serialization;
+
+using System.Windows.Forms;
+
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Audio;
+
+using RenveBex.Torque.XNA;
 using RenveBex.Torque.Core;
+using RenveBex.Torque.MathUtil;
 using RenveBex.Torque.Core.Xml;
 
 namespace TorqueXBuilder3D
