@@ -64,6 +64,10 @@ namespace Tests
             Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtMaterialName").AppendText("2"); Press(f, "OK"); });
             Editor.Click("btnAddAsset");
             Select("NodeUserImage_grass.png");
+            Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtMaterialName").Text = "Grass"; Press(f, "OK"); });
+            Editor.Click("btnAddAsset");
+            // The material made from the project image opens again with its preview.
+            Select("NodeMaterials_Grass");
             Editor.Answer(DialogResult.None, f => Press(f, "OK"));
             Editor.Click("btnAddAsset");
             Editor.Do(() => Application.ThreadException -= keep);
@@ -86,9 +90,10 @@ namespace Tests
             Editor.Click("btnImportAsset");
             DragEventArgs dropped = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { drop }), 0, 0, 0, DragDropEffects.Copy, 0);
             Editor.Do(() => typeof(Control).GetMethod("OnDragDrop", Any).Invoke(Editor.Form, new[] { dropped }));
-            content = File.ReadAllText(content).Replace('/', '\\');
-            Assert.Contains(@"""models\" + Path.GetFileName(crate), content);
-            Assert.Contains(@"""" + Path.GetFileName(drop), content);
+            string[] names = System.Xml.Linq.XElement.Load(content).Descendants().Select(e => (string)e.Attribute("Include")).Where(n => n != null).ToArray();
+            Assert.Contains(@"models\" + Path.GetFileName(crate), names);
+            Assert.Contains(Path.GetFileName(drop), names);
+            Assert.Equal(names.Length, names.Select(n => n.Replace('/', '\\')).Distinct().Count());
         }
 
         [Fact]
@@ -145,11 +150,11 @@ namespace Tests
         [Fact]
         public void ScreenCaptureWritesAnImage()
         {
-            string file = Path.GetTempFileName() + ".jpg";
-            Editor.Project.ToString();
-            Editor.AnswerFile("saveFileDialog", file);
+            // A name typed without a folder is saved in the project's folder.
+            string name = "shot" + Path.GetRandomFileName() + ".jpg", folder = Path.GetDirectoryName(Editor.Project);
+            Editor.AnswerFile("saveFileDialog", name);
             Editor.Click("btnScreenCapture");
-            System.Drawing.Image.FromFile(file).Dispose();
+            System.Drawing.Image.FromFile(folder + "/" + name).Dispose();
         }
 
         [Fact]
@@ -215,11 +220,35 @@ namespace Tests
         }
 
         [Fact]
-        public void ObjectTypesAreStored()
+        public void ObjectTypesEditedWithOkAreShownAgainAndSavedAndCancelKeepsThem()
         {
-            Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtName").Text = "Enemy"; Press(f, "Add"); Press(f, "OK"); });
+            string file = Data("levels/types" + Path.GetRandomFileName() + ".txscene"), shown = null;
+            Editor.Answer(DialogResult.None, f =>
+            {
+                ListBox list = Get<ListBox>(f, "lstTypes");
+                foreach (string type in new[] { "Minion", "Boss" })
+                {
+                    Get<TextBox>(f, "txtName").Text = type;
+                    Press(f, "Add");
+                }
+                list.SelectedIndex = list.FindStringExact("Minion");
+                Press(f, "Remove");
+                Press(f, "OK");
+            });
             Editor.Click("menuProjectObjectTypes");
-            Assert.Contains(TorqueObjectDatabase.Instance.GetObjectType("Enemy"), GlobalValues.ArrayListData.Cast<object>());
+            Editor.Answer(DialogResult.None, f =>
+            {
+                shown = string.Join(" ", Get<ListBox>(f, "lstTypes").Items.Cast<object>());
+                Get<TextBox>(f, "txtName").Text = "Ghost";
+                Press(f, "Add");
+                Press(f, "Cancel");
+            });
+            Editor.Click("menuProjectObjectTypes");
+            Editor.AnswerFile("saveFileDialog", file);
+            Editor.Click("menuFileSaveSceneAs");
+            Assert.EndsWith("Boss", shown);
+            Assert.DoesNotContain("Minion", shown.Split(' '));
+            Assert.Equal(shown, string.Join(" ", System.Xml.Linq.XElement.Load(file).Element("ObjectTypes").Elements().Select(e => e.Value)));
         }
 
         [Fact]
@@ -229,9 +258,7 @@ namespace Tests
             string shown = null;
             Editor.Answer(DialogResult.OK, f => shown = (string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
             Editor.Click("menuProjectRun");
-            // The build's outcome is shown; Mono's build engine has no Project.SetProperty, so
-            // here that is its message rather than the content project's errors.
-            Assert.False(string.IsNullOrEmpty(shown));
+            Assert.Contains("ship.dts: no importer", shown);
         }
 
         [Fact]

@@ -1,5 +1,5 @@
 // A small game project made for the tests: a .csproj naming data\Content.contentproj, whose content
-// lists a model, an image and a sound, and a compiled data folder.
+// lists a model, an image and a sound and whose Release build for Windows fails, and a compiled data folder.
 using System.IO;
 
 namespace Tests
@@ -28,6 +28,7 @@ namespace Tests
                 "    <Compile Include=\"images\\grass.png\" />\n" +
                 "    <Compile Include=\"sounds\\boom.wav\" />\n" +
                 "  </ItemGroup>\n" +
+                "  <Target Name=\"Build\"><Error Condition=\"'$(Configuration)|$(XnaPlatform)' == 'Release|Windows'\" Text=\"ship.dts: no importer\" /></Target>\n" +
                 "</Project>\n");
             File.WriteAllText(Path.Combine(data, "models/ship.dts"), "ship");
             File.WriteAllText(Path.Combine(root, "bin/x86/Debug/data/models/ship.dts"), "ship");

@@ -249,6 +249,11 @@ namespace Tests
             });
             Assert.Same(box, Editor.Game.CurrentlySelectedObject);
             Assert.Same(box, Grid);
+            // An object added while another is selected in the explorer stays selected.
+            TorqueObject plane = Add("NodePlane");
+            Assert.NotNull(Get<T3DPlane>(plane));
+            Assert.Same(plane, Grid);
+            Editor.Do(() => Scene.SelectedNode = Scene.Nodes.Find(box.Name, true)[0]);
             Assert.Equal("Delete Warning", Prompt(DialogResult.No, () => Editor.Click("btnSceneDeleteObject")));
             Assert.True(Shown(box));
             Prompt(DialogResult.Yes, () => Editor.Click("btnSceneDeleteObject"));

@@ -1,5 +1,8 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using RenveBex.Torque.GFX;
+using TorqueXBuilder3D;
 using Xunit;
 
 namespace Tests
@@ -22,6 +25,32 @@ namespace Tests
             });
             Editor.Frames(10);
             Assert.StartsWith("Camera Position:", Editor.Do(() => Editor.Form.StatusText.Text));
+        }
+
+        // The window's load sizes the viewport to the saved aspect ratio and lays the game window on it
+        // (two ratios, so that one differs from the size the viewport had before).
+        [Theory]
+        [InlineData(FormMain.DisplayScaleMode.Display_16x9, 16f / 9)]
+        [InlineData(FormMain.DisplayScaleMode.Display_4x3, 4f / 3)]
+        public void LoadSizesTheViewportToTheAspectRatioUnderTheGameWindow(FormMain.DisplayScaleMode mode, float ratio)
+        {
+            Control panel = Editor.Field<Control>("panelViewport");
+            Editor.Do(() =>
+            {
+                Editor.Form.DisplayMode = mode;
+                typeof(FormMain).GetMethod("FormMain_Load", DialogTests.Any).Invoke(Editor.Form, new object[] { Editor.Form, System.EventArgs.Empty });
+                Point at = Point.Empty;
+                for (Control c = panel; c != Editor.Form; c = c.Parent)
+                {
+                    at.Offset(c.Location);
+                }
+                at = Editor.Form.PointToScreen(at);
+                Editor.Form.DisplayMode = FormMain.DisplayScaleMode.Display_4x3;
+                Assert.Equal(ratio, (float)panel.Width / panel.Height, 1);
+                Assert.Equal(panel.Size, new Size(GFXDevice.Instance.Device.Viewport.Width, GFXDevice.Instance.Device.Viewport.Height));
+                Assert.Equal(at, Editor.Game.XnaGameForm.Location);
+                Assert.Equal(at, panel.PointToScreen(Point.Empty));
+            });
         }
     }
 }

@@ -141,8 +141,12 @@ namespace Tests
             Do(() => { xml.Select(0, 0); Field<TextBoxItem>("txtQuickFind").Text = "7 7 7"; });
             Click("btnQuickFind");
             Assert.Equal(new[] { at, 5 }, Do(() => new[] { xml.SelectionStart, xml.SelectionLength }));
+            int position = edited.IndexOf("<Position>", edited.IndexOf("name=\"" + name + "\"")) + 10;
+            Do(() => { xml.Select(position, edited.IndexOf("</Position>", position) - position); xml.SelectedText = "1 2 3"; });
             Click("btnCommit");
-            Assert.Equal(new Vector3(7), Do(() => TorqueObjectDatabase.Instance.FindObject<TorqueObject>(name).Components.FindComponent<T3DBox>().Size));
+            TorqueObject box = Do(() => TorqueObjectDatabase.Instance.FindObject<TorqueObject>(name));
+            Assert.Equal(new Vector3(7), box.Components.FindComponent<T3DBox>().Size);
+            Assert.Equal(new Vector3(1, 2, 3), box.Components.FindComponent<T3DSceneComponent>().Position);
         }
     }
 

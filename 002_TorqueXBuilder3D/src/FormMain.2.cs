@@ -261,7 +261,7 @@ namespace TorqueXBuilder3D
 
             // The viewport is sized after the saved layout is applied, so it fits the restored
             // dock arrangement.
-            this.ResizeViewport(false, true);
+            this.ResizeViewport(true, true);
 
             // The menu check marks are synced from the dock containers after the layout load,
             // which can change their visibility.

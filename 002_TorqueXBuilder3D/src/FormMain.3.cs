@@ -430,6 +430,8 @@ namespace TorqueXBuilder3D
                 TreeNode newNode, parentNode;
                 TreeNodeData nodeData;
 
+                treeAssets.Nodes.Find("NodeSounds", true)[0].Nodes.Clear();
+
                 foreach (string filename in ContentFiles.Keys)
                 {
                     if (filename.EndsWith(".wav"))
@@ -438,8 +440,6 @@ namespace TorqueXBuilder3D
                         path = filename.Substring(filename.IndexOf("\\data") + 1);
                         newNode = new TreeNode(asset, 4, 4);
 
-                        // The sounds branch is not cleared before adding, so calling this a second
-                        // time adds every sound again.
                         parentNode = treeAssets.Nodes.Find("NodeSounds", true)[0];
 
                         nodeData = new TreeNodeData();

@@ -89,6 +89,7 @@ namespace TorqueXBuilder3D
         /// </summary>
         public void RefreshSceneGraphView()
         {
+            treeSceneGraph.SelectedNode = null;
             treeSceneGraph.Nodes.Clear();
 
             string strEntry;
@@ -633,7 +634,7 @@ namespace TorqueXBuilder3D
                 {
                     // The game window is a separate top-level form, so it must be placed in screen
                     // coordinates.
-                    Point location = panelViewport.PointToScreen(new Point(0, 0));
+                    Point location = panelDockContainer5.PointToScreen(panelViewport.Location);
                     TorqueXBuilderGame.Instance.XnaGameForm.Location = location;
                     TorqueXBuilderGame.Instance.XnaGameForm.Size = panelViewport.Size;
                 }
@@ -878,8 +879,8 @@ namespace TorqueXBuilder3D
                 // Builds the content project for Windows in Release. Project.Build runs only when
                 // the engine build fails, and errors are shown only if both fail.
                 project.Load(_pathToProjectRootFolder + @"\data\Content.contentproj");
-                    project.SetProperty("XnaPlatform", "Windows");
-                    project.SetProperty("Configuration", "Release");
+                    project.GlobalProperties.SetProperty("XnaPlatform", "Windows");
+                    project.GlobalProperties.SetProperty("Configuration", "Release");
                 
                 // Cleared so that only this build's errors are shown.
                 logger.Errors.Clear();

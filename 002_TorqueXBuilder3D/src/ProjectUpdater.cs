@@ -364,7 +364,7 @@ namespace TorqueXBuilder3D
             // The include name is the path after _rootDir plus one separator, e.g. root "C:\p" and
             // file "C:\p\tex\a.png" give "tex\a.png". This relies on the full path containing
             // _rootDir exactly as given.
-            string includeName = fi.FullName.Substring(fi.FullName.IndexOf(_rootDir) + _rootDir.Length + 1);
+            string includeName = fi.FullName.Substring(fi.FullName.IndexOf(_rootDir) + _rootDir.Length + 1).Replace('/', '\\');
             // Files already listed under Content, Compile or None in the nested project are
             // skipped, so a rerun adds nothing twice.
             if (_existingContent.ContainsKey(includeName))

@@ -54,7 +54,8 @@ namespace TorqueXBuilder3D
         /// <summary>
         /// Writes the live scene to path as .txscene XML, the format SceneLoader reads: the registered
         /// objects that are not marked for delete (gizmo helpers left out) with their components, the
-        /// game's materials and the object types. The file is deleted first; nothing is thrown.
+        /// game's materials and the object types of the Object Types list, each once. The file is
+        /// deleted first; nothing is thrown.
         /// </summary>
         public void Serialze(string path)
         {
@@ -67,7 +68,13 @@ namespace TorqueXBuilder3D
                     if (!obj.MarkForDelete && obj.Name != "AxisGizmo" && !(obj.Name != null && (obj.Name.StartsWith("Arrow") || obj.Name.StartsWith("Plane"))))
                         objects.Add(obj);
                 }
-                _game.SceneLoader.Save(path, objects, _game.MaterialsArray, TorqueObjectDatabase.Instance.ObjectTypeNames);
+                System.Collections.Generic.List<string> types = new System.Collections.Generic.List<string>();
+                foreach (TorqueObjectType type in RenveBex.Torque.forms.GlobalValues.ObjectTypesList)
+                {
+                    if (!types.Contains(type.Name))
+                        types.Add(type.Name);
+                }
+                _game.SceneLoader.Save(path, objects, _game.MaterialsArray, types);
             }
             catch (System.Exception)
             {

@@ -202,7 +202,6 @@ namespace RenveBex.Torque.Core
         Dictionary<string, TorqueObjectType> _types = new Dictionary<string, TorqueObjectType>();
 
         public static TorqueObjectDatabase Instance { get { return _instance; } }
-        public IEnumerable<string> ObjectTypeNames { get { return _types.Keys; } }
 
         public bool Register(TorqueObject obj)
         {

@@ -18,6 +18,7 @@
 //   type="T"     a new object of type T whose child elements are its properties (nested data: terrain data, lights)
 //   <Item> ...   children of an array or list, each written as a property value; <Item null="1"/> is null.
 //                A list or object property without a setter is filled in place (written for components and nested data only).
+//                A Transform3D is not written: a scene component writes its values once, as Position, Rotation and Scale.
 // Types are found by full name in every loaded assembly. The objects are registered in file order once every
 // reference is set. A relative path is taken from the program's folder.
 using System;
@@ -353,7 +354,7 @@ namespace RenveBex.Torque.Core.Xml
                 e.SetAttribute("name", name);
             foreach (PropertyInfo p in obj.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (!p.CanRead || p.GetGetMethod() == null || p.GetIndexParameters().Length > 0 || p.Name == "MarkForDelete" || (name != null && p.Name == "Name") || (obj is TorqueObject && p.Name == "Name"))
+                if (!p.CanRead || p.GetGetMethod() == null || p.GetIndexParameters().Length > 0 || p.Name == "MarkForDelete" || p.PropertyType == typeof(RenveBex.Torque.T3D.Transform3D) || (name != null && p.Name == "Name") || (obj is TorqueObject && p.Name == "Name"))
                     continue;
                 bool canSet = p.GetSetMethod() != null;
                 if (!canSet && obj is TorqueObject)

@@ -2,6 +2,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Microsoft.Xna.Framework.Graphics
@@ -328,7 +329,8 @@ namespace Microsoft.Xna.Framework.Graphics
                 bmp.UnlockBits(bd);
                 ImageFormat f = format == ImageFileFormat.Png ? ImageFormat.Png
                     : format == ImageFileFormat.Jpg ? ImageFormat.Jpeg : ImageFormat.Bmp;
-                bmp.Save(filename, f);
+                using (Stream stream = File.Create(filename))
+                    bmp.Save(stream, f);
             }
         }
     }
