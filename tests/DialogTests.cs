@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -60,11 +61,12 @@ namespace Tests
             Editor.Do(() => Application.ThreadException += keep);
             // W8: the node of a material from a loaded scene opens the editor with it.
             Editor.Do(() => Editor.Form.AddMaterialNode(new SimpleMaterial { Name = "Rock", TextureFilename = Art() }));
+            List<Form> shown = new List<Form>();
             Select("NodeMaterials_Rock");
-            Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtMaterialName").AppendText("2"); Press(f, "OK"); });
+            Editor.Answer(DialogResult.None, f => { shown.Add(f); Get<TextBox>(f, "txtMaterialName").AppendText("2"); Press(f, "OK"); });
             Editor.Click("btnAddAsset");
             Select("NodeUserImage_grass.png");
-            Editor.Answer(DialogResult.None, f => { Get<TextBox>(f, "txtMaterialName").Text = "Grass"; Press(f, "OK"); });
+            Editor.Answer(DialogResult.None, f => { shown.Add(f); Get<TextBox>(f, "txtMaterialName").Text = "Grass"; Press(f, "OK"); });
             Editor.Click("btnAddAsset");
             // The material made from the project image opens again with its preview.
             Select("NodeMaterials_Grass");
@@ -72,6 +74,8 @@ namespace Tests
             Editor.Click("btnAddAsset");
             Editor.Do(() => Application.ThreadException -= keep);
             Assert.Null(error);
+            // Both dialogs are let go once closed, not left to the finalizer at exit.
+            Assert.Equal(new[] { true, true }, shown.Select(f => f.IsDisposed));
             Assert.Equal("Rock2", Editor.Do(() => Editor.AssetNode("NodeMaterials_Rock").Text));
             Assert.EndsWith("grass.png", ((SimpleMaterial)GlobalValues.MaterialsList[GlobalValues.MaterialsList.Count - 1]).TextureFilename);
         }

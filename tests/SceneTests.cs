@@ -200,24 +200,27 @@ namespace Tests
             Assert.EndsWith("night_front", night.Sides[0]);
         }
 
+        // Each added object is selected after a box; all but the sun and the blank object take the gizmo.
         [Theory]
-        [InlineData("nodeSun", "Sun")]
-        [InlineData("nodeSpawner", "T3DSpawnPointComponent")]
-        [InlineData("nodeTrigger", "T3DTriggerComponent")]
-        [InlineData("NodePointLight", "T3DLightComponent")]
-        [InlineData("NodeDirectionalLight", "T3DLightComponent")]
-        [InlineData("NodeDefaultParticleEffect", "T3DParticleEffectComponent")]
-        [InlineData("NodeBox", "T3DBox")]
-        [InlineData("NodeSphere", "T3DSphere")]
-        [InlineData("NodePlane", "T3DPlane")]
-        [InlineData("NodeTorqueObject", "T3DSceneComponent")]
-        public void AddSceneObjectMakesItSelectedAndShownInTheExplorer(string node, string kind)
+        [InlineData("nodeSun", "Sun", false)]
+        [InlineData("nodeSpawner", "T3DSpawnPointComponent", true)]
+        [InlineData("nodeTrigger", "T3DTriggerComponent", true)]
+        [InlineData("NodePointLight", "T3DLightComponent", true)]
+        [InlineData("NodeDirectionalLight", "T3DLightComponent", true)]
+        [InlineData("NodeDefaultParticleEffect", "T3DParticleEffectComponent", true)]
+        [InlineData("NodeBox", "T3DBox", true)]
+        [InlineData("NodeSphere", "T3DSphere", true)]
+        [InlineData("NodePlane", "T3DPlane", true)]
+        [InlineData("NodeTorqueObject", "T3DSceneComponent", false)]
+        public void AddSceneObjectMakesItSelectedAndShownInTheExplorer(string node, string kind, bool gizmo)
         {
+            Add("NodeBox");
             TorqueObject obj = Add(node);
             Assert.True(obj.GetType().Name == kind || Enumerable.Range(0, obj.Components.GetNumComponents()).Any(i => obj.Components.GetComponentByIndex(i).GetType().Name == kind));
             Assert.NotNull(obj.Name);
             Assert.True(Shown(obj));
             Assert.Same(obj, Grid);
+            Assert.Equal(gizmo, Get<T3DSceneComponent>(obj)?.Transform3D == Editor.Game.Gizmo.Transform);
         }
 
         [Theory]

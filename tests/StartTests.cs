@@ -52,5 +52,18 @@ namespace Tests
                 Assert.Equal(at, panel.PointToScreen(Point.Empty));
             });
         }
+
+        // Once the window is on screen, the game window, where the mouse is read, is laid on the viewport again.
+        [Fact]
+        public void ShownLaysTheGameWindowOnTheViewport()
+        {
+            Control panel = Editor.Field<Control>("panelViewport");
+            Editor.Do(() =>
+            {
+                Editor.Game.XnaGameForm.Location = Point.Empty;
+                typeof(Form).GetMethod("OnShown", DialogTests.Any).Invoke(Editor.Form, new object[] { System.EventArgs.Empty });
+                Assert.Equal(panel.PointToScreen(Point.Empty), Editor.Game.XnaGameForm.Location);
+            });
+        }
     }
 }

@@ -124,6 +124,18 @@ namespace Tests
             File.Delete(Folder + "/Layout.prefs");
         }
 
+        // The viewport toolbar, laid out while its pane is hidden, comes back with no item over another.
+        [Fact]
+        public void ViewportToolbarShownAgainKeepsItsItemsApart()
+        {
+            ToolStrip strip = Field<Control>("barViewportToolbar").Controls.OfType<ToolStrip>().First();
+            Click("menuViewShowSceneView");
+            Do(() => Editor.Form.ShowLargeToolbar(true));
+            Click("menuViewShowSceneView");
+            List<ToolStripItem> main = Do(() => strip.Items.Cast<ToolStripItem>().Where(i => i.Placement == ToolStripItemPlacement.Main).ToList());
+            Assert.DoesNotContain(main, a => main.Any(b => a != b && a.Bounds.IntersectsWith(b.Bounds)));
+        }
+
         [Fact]
         public void XmlViewShowsCommitsFindsUndoesRedoes()
         {

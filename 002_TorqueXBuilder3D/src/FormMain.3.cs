@@ -593,6 +593,7 @@ namespace TorqueXBuilder3D
 
 
                                         }
+                                formMatEd.Dispose();
 
                                 break;
                             #endregion
@@ -613,6 +614,7 @@ namespace TorqueXBuilder3D
                                     treeAssets.SelectedNode.Text = EditformMatEd.MaterialName;
                                     ((TreeNodeData)treeAssets.SelectedNode.Tag).Data = EditformMatEd.MaterialInstance;
                                         }
+                                EditformMatEd.Dispose();
                                 break;
                                 #endregion
                         }

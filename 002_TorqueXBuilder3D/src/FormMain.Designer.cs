@@ -1066,6 +1066,7 @@ namespace TorqueXBuilder3D
             this.Load += new System.EventHandler(this.FormMain_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMain_FormClosing);
             this.Move += new System.EventHandler(this.FormMain_Move);
+            this.Shown += new System.EventHandler(this.FormMain_Move);
             this.Resize += new System.EventHandler(this.FormMain_Resize);
             this.SizeChanged += new System.EventHandler(this.FormMain_SizeChanged);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.FormMain_DragEnter);

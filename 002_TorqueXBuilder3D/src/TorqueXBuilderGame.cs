@@ -1073,7 +1073,7 @@ namespace TorqueXBuilder3D
             // a scene loads, so numbering continues across levels.
             Obj.Name = "PointLight" + ++_pointLightCounter;
             //Selects the object and shows the handles
-            _currentlySelectedObject = Obj;
+            SelectSceneObject(Obj);
         }
 
         /// <summary>
@@ -1112,7 +1112,7 @@ namespace TorqueXBuilder3D
             // Counted separately from point lights and starts at 1.
             Obj.Name = "DirectionalLight" + ++_directionalLightCounter;
             //Selects the object and shows the handles
-            _currentlySelectedObject = Obj;
+            SelectSceneObject(Obj);
         }
 
         /// <summary>
@@ -1191,7 +1191,7 @@ namespace TorqueXBuilder3D
             // scenes.
             Obj.Name = "ParticleEmitter" + ++_particleEmitterCounter;
             //Selects the object and shows the handles
-            _currentlySelectedObject = Obj;
+            SelectSceneObject(Obj);
         }
 
         /// <summary>

@@ -109,6 +109,8 @@ namespace DevComponents.DotNetBar
             s.GripStyle = ToolStripGripStyle.Hidden;
             s.Dock = DockStyle.Top;
             s.SizeChanged += (o, e) => FitHeight();
+            // When the strip is shown, Mono lays its overflow out after it, so an item that leaves the overflow keeps its overflow bounds: a second layout puts it in place.
+            s.VisibleChanged += (o, e) => s.PerformLayout();
             Controls.Add(s);
             Rebuild();
         }
