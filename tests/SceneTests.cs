@@ -267,6 +267,50 @@ namespace Tests
             Editor.Do(() => Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerAssets"));
         }
 
+        // Moves the real pointer to a place of the viewport, where the camera reads it from its next tick on.
+        private static void Point(int x, int y)
+        {
+            System.Drawing.Point p = Editor.Do(() => Editor.Field<Control>("panelViewport").PointToScreen(new System.Drawing.Point(x, y)));
+            System.Diagnostics.Process.Start("xdotool", "mousemove --sync " + p.X + " " + p.Y).WaitForExit();
+            Editor.Frames(5);
+        }
+
+        // Clicks the left button there, then takes the pointer off the viewport.
+        private static void Press()
+        {
+            System.Diagnostics.Process.Start("xdotool", "mousedown 1 sleep 0.3 mouseup 1 mousemove 0 0").WaitForExit();
+            Editor.Frames(5);
+        }
+
+        [Fact]
+        public void ViewportClickSelectsTheNearestObjectAndItsEntry()
+        {
+            TorqueObject box = Add("NodeBox"), sphere = Add("NodeSphere");
+            Control panel = Editor.Field<Control>("panelViewport");
+            Point(300 * panel.Width / 800, 200 * panel.Height / 600);
+            // Both lie on the pick ray of back-buffer pixel 300,200, off their centres and the gizmo's handles.
+            Editor.Do(() =>
+            {
+                Ray ray = Editor.Game.Camera.CalculateRay(300, 200);
+                Vector3 off = Vector3.Normalize(Vector3.Cross(ray.Direction, Vector3.One)) * 0.6f;
+                Get<T3DSceneComponent>(box).Position = ray.Position + ray.Direction * 10 + off;
+                Get<T3DSceneComponent>(sphere).Position = ray.Position + ray.Direction * 20 + off;
+            });
+            Press();
+            Assert.Same(box, Editor.Game.CurrentlySelectedObject);
+            Assert.Equal(box.Name, Editor.Do(() => Scene.SelectedNode.Name));
+            // A press on empty sky keeps the object selected in the explorer.
+            Editor.Do(() =>
+            {
+                Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerScene");
+                Scene.SelectedNode = Scene.Nodes.Find(sphere.Name, true)[0];
+            });
+            Point(2, 2);
+            Press();
+            Assert.Same(sphere, Editor.Game.CurrentlySelectedObject);
+            Editor.Do(() => Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerAssets"));
+        }
+
         [Fact]
         public void CameraAndObjectMoveToEachOther()
         {

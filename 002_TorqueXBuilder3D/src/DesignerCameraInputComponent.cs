@@ -371,6 +371,7 @@ namespace TorqueXBuilder3D
                         // Zero stands for "no hit yet", which lets the first hit always be
                         // accepted below.
                         _distanceBest = 0.0f;
+                        ClosestSceneComponent = null;
 
                         //Do a Raycast to find the entity nearest to the camera
                         foreach (uint key in TorqueXBuilderGame.Instance.ModelNodes.Keys)
@@ -387,8 +388,8 @@ namespace TorqueXBuilder3D
                             // a miss.
                             if (boxCheck.Intersects(cursorRay) != null)
                             {
-                                // Every object the ray hits is selected in turn. The one visited
-                                // last in key order stays selected, not necessarily the nearest.
+                                // Every object the ray hits is selected in turn. The nearest one is
+                                // selected again below, with its Scene Explorer entry.
                                 TorqueXBuilderGame.Instance.SelectSceneObject(FoundSceneComponent.Owner);
 
                                 // The distance is measured from camera to object position, not
@@ -398,6 +399,7 @@ namespace TorqueXBuilder3D
                                 if (_distanceCompare < _distanceBest || _distanceBest == 0.0f)
                                 {
                                     _distanceBest = _distanceCompare;
+                                    ClosestSceneComponent = FoundSceneComponent;
                                 }
 
                             }
