@@ -70,6 +70,12 @@ namespace Tests
             return Editor.Game.CurrentlySelectedObject;
         }
 
+        // Shows the tab of a docked pane, as the user clicks it.
+        private static void ShowPane(string pane)
+        {
+            Editor.Do(() => Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>(pane));
+        }
+
         private static T Get<T>(TorqueObject obj) where T : class
         {
             return obj.Components.FindComponent<T>();
@@ -245,11 +251,8 @@ namespace Tests
         {
             TorqueObject box = Add("NodeBox");
             TorqueObject sphere = Add("NodeSphere");
-            Editor.Do(() =>
-            {
-                Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerScene");
-                Scene.SelectedNode = Scene.Nodes.Find(box.Name, true)[0];
-            });
+            ShowPane("dockContainerScene");
+            Editor.Do(() => Scene.SelectedNode = Scene.Nodes.Find(box.Name, true)[0]);
             Assert.Same(box, Editor.Game.CurrentlySelectedObject);
             Assert.Same(box, Grid);
             // An object added while another is selected in the explorer stays selected.
@@ -264,7 +267,7 @@ namespace Tests
             Assert.Empty(Editor.Do(() => Scene.Nodes.Find(box.Name, true)));
             Assert.Null(Editor.Game.CurrentlySelectedObject);
             Assert.True(Shown(sphere));
-            Editor.Do(() => Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerAssets"));
+            ShowPane("dockContainerAssets");
         }
 
         // Moves the real pointer to a place of the viewport, where the camera reads it from its next tick on.
@@ -300,15 +303,12 @@ namespace Tests
             Assert.Same(box, Editor.Game.CurrentlySelectedObject);
             Assert.Equal(box.Name, Editor.Do(() => Scene.SelectedNode.Name));
             // A press on empty sky keeps the object selected in the explorer.
-            Editor.Do(() =>
-            {
-                Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerScene");
-                Scene.SelectedNode = Scene.Nodes.Find(sphere.Name, true)[0];
-            });
+            ShowPane("dockContainerScene");
+            Editor.Do(() => Scene.SelectedNode = Scene.Nodes.Find(sphere.Name, true)[0]);
             Point(2, 2);
             Press();
             Assert.Same(sphere, Editor.Game.CurrentlySelectedObject);
-            Editor.Do(() => Editor.Field<Bar>("barDockingContainer").SelectedDockContainerItem = Editor.Field<DockContainerItem>("dockContainerAssets"));
+            ShowPane("dockContainerAssets");
         }
 
         [Fact]
