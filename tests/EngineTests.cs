@@ -128,6 +128,7 @@ namespace Tests
                 Assert.Equal(new[] { dir + "/SandDetail01.png", null }, blend.BaseTextureNames);
                 Assert.False(blend.OpacityMap.IsNull || blend.LightMap.IsNull);
                 Assert.Equal(new[] { 128, 32 * 512, 512 }, new[] { blend.BaseTexScaleFactor, clip.TextureSize, clip.ClipMapSize });
+                Assert.Equal(new Microsoft.Xna.Framework.Vector2(0.5f / 8), blend.OpacityMapOffset);
                 d.BlenderBaseTextureFilenames = new string[0];
                 clip = Clip(d.CreateMaterial());
                 Assert.Equal(new object[] { dir + "/Desert01.png", 4, 128 }, new object[] { ((ClipMapUniqueImageCache)clip.ImageCache).SourceTextureFilename, clip.TextureSize, clip.ClipMapSize });

@@ -248,9 +248,9 @@ namespace RenveBex.Torque.T3D
                     //Create the blender image cache.
                     ClipMapBlenderImageCache imageCache = new ClipMapBlenderImageCache();
                     imageCache.BaseTextureNames = _blenderBaseTextureFilenames;
-                    // Offset as a fraction of the grid span, e.g. with a grid of 257 that is 5/256
-                    // and 0.5/256.
-                    imageCache.OpacityMapOffset = new Vector2(5 / (float)(_gridSize - 1), 0.5f / (float)(_gridSize - 1));
+                    // Offset as a fraction of the grid span, half a texel on each axis, e.g. with a
+                    // grid of 257 that is 0.5/256.
+                    imageCache.OpacityMapOffset = new Vector2(0.5f / (float)(_gridSize - 1), 0.5f / (float)(_gridSize - 1));
                     imageCache.TextureScale = _blenderBaseTextureRepeat;
 
                     if (_blenderOpacityMap != null)

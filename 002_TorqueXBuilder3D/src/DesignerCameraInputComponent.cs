@@ -388,9 +388,8 @@ namespace TorqueXBuilder3D
                             // a miss.
                             if (boxCheck.Intersects(cursorRay) != null)
                             {
-                                // Every object the ray hits is selected in turn. The nearest one is
-                                // selected again below, with its Scene Explorer entry.
-                                TorqueXBuilderGame.Instance.SelectSceneObject(FoundSceneComponent.Owner);
+                                // Only the nearest hit is selected, below, with its Scene Explorer
+                                // entry.
 
                                 // The distance is measured from camera to object position, not
                                 // along the ray.
@@ -454,10 +453,13 @@ namespace TorqueXBuilder3D
                     if (dr == DialogResult.Yes)
                     {
                         TorqueXBuilderGame.Instance.MainForm._isSceneSaved = false;
-                        // A selected object must exist here. It is marked for deletion rather than
-                        // removed at once, then the scene graph view is refreshed and the
-                        // selection cleared.
-                        TorqueXBuilderGame.Instance.CurrentlySelectedObject.MarkForDelete = true;
+                        // The selected object, if any, is marked for deletion rather than removed
+                        // at once, then the scene graph view is refreshed and the selection
+                        // cleared.
+                        if (null != TorqueXBuilderGame.Instance.CurrentlySelectedObject)
+                        {
+                            TorqueXBuilderGame.Instance.CurrentlySelectedObject.MarkForDelete = true;
+                        }
                         TorqueXBuilderGame.Instance.MainForm.RefreshSceneGraphView();
                         TorqueXBuilderGame.Instance.ClearSceneObject();
                     }
@@ -513,7 +515,7 @@ namespace TorqueXBuilder3D
         public override void CopyTo(TorqueComponent obj)
         {
             base.CopyTo(obj);
-            FreeCameraComponent cameraInputComponent = (FreeCameraComponent)(object)obj;
+            DesignerCameraInputComponent cameraInputComponent = (DesignerCameraInputComponent)obj;
             cameraInputComponent.InvertedY = this.InvertedY;
             cameraInputComponent.CameraMoveSpeed = this.CameraMoveSpeed;
             cameraInputComponent.CameraTurnSpeed = this.CameraTurnSpeed;

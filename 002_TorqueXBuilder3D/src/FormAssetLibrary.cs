@@ -285,7 +285,8 @@ namespace TorqueXBuilder3D
                                 TorqueXBuilderGame.Instance.MainForm.ProjectFile);
 
                             detail.Name = "TerrainDetailMaterial";
-                            detail.TextureFilename = "data/terrains/SandDetail01";
+                            // The detail texture copied with this package above.
+                            detail.TextureFilename = "data/terrains/BOHDetail06";
                             detail.DetailTextureRepeat = 256;
 
                              TorqueXBuilderGame.Instance.CreateTGETerrain(TorqueXBuilderGame.Instance.MainForm.ApplicationDataPath,

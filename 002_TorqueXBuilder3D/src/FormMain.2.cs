@@ -21,7 +21,7 @@ namespace TorqueXBuilder3D
 
         public string ProjectDirectory
         {
-            get { return this._pathToProjectFile; }
+            get { return this._pathToProjectRootFolder; }
         }
 
         public string ProjectDataDirectory
@@ -435,6 +435,9 @@ namespace TorqueXBuilder3D
             this.xmlEditor.LoadFile(this._pathToApplicationData + @"\data\levels\emptyLevel.txscene");
             this.xDocument = new System.Xml.XmlDocument();
             this.xDocument.Load(this._pathToApplicationData + @"\data\levels\emptyLevel.txscene");
+            // Save writes to the project's empty level again, as after OpenProject, and not over
+            // the scene file opened or saved before.
+            this._sceneFilename = this._pathToProjectRootFolder + @"\data\levels\emptyLevel.txscene";
             // The previous scene is unloaded before the empty one is loaded into the game.
             this._Game.SceneLoader.UnloadLastScene();
             this._Game.LoadEmptyScene();
@@ -614,8 +617,8 @@ namespace TorqueXBuilder3D
                         this._pathToProjectRuntimeApplication = this._pathToProjectRuntimeFolder + @"\" + PR.OutputAssemblyName + ".exe";
                     }
 
-                    // This second check only warns. Loading carries on with the runtime paths
-                    // pointing at a folder that does not exist.
+                    // This second check only warns. The check after it stops the load when the
+                    // folder does not exist.
                     if (Directory.Exists(this._pathToProjectRuntimeDataFolder) == false) {
                         MessageBoxEx.Show(this, "The project you are attempting to open has not been compiled. Please return to Visual Studio and compile your game project.", "Unable to Open Project");
                     }
@@ -624,9 +627,9 @@ namespace TorqueXBuilder3D
                 this._Game.CurrentProjectPath = this._pathToProjectRuntimeFolder;
                 RenveBex.Torque.XNA.TorqueEngineComponent.Instance.CurrentProjectPath = this._pathToProjectRuntimeFolder;
 
-                // This tests the editor's own data path, which the constructor sets to the startup
-                // folder, not the compiled project's folder.
-                if (Directory.Exists(this._pathToApplicationData) == false) {
+                // This tests the compiled project's data folder, after the other build
+                // configuration was tried above.
+                if (Directory.Exists(this._pathToProjectRuntimeDataFolder) == false) {
                     MessageBoxEx.Show(this, "Unable to open selected project. You must first compile this project from within Visual Studio.", "Unable to Open Project");
                     return;
                 }

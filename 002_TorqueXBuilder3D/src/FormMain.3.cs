@@ -42,6 +42,7 @@ namespace TorqueXBuilder3D
                 formPlugins.PlugIns = _plugins;
                 formPlugins.DocumentBar = this.bar1;
                 formPlugins.ShowDialog();
+                formPlugins.Dispose();
             }
 
       
@@ -163,10 +164,9 @@ namespace TorqueXBuilder3D
                                 else
                                     name = strPath.Substring(startPos, endPos - startPos);
 
-                                // Both indices jump past the separator. Because the for loop also
-                                // increments endPos, the character right after a '\' is never
-                                // itself tested as a separator.
-                                startPos = endPos = endPos + 1;
+                                // The next name starts past the separator; the for loop moves
+                                // endPos there, so a one-character last name is closed too.
+                                startPos = endPos + 1;
 
                                 // create a new node
                                 folderNode = new TreeNode(name, 0, 0);
@@ -175,12 +175,8 @@ namespace TorqueXBuilder3D
                                 // searched.
                                 folderNode.Name = "node_model_" + name;
 
-                                // if a node already exists with this name, make it the current parent
-                                node = treeAssets.Nodes.Find(folderNode.Name, true);
-                                // The lookup searches the whole tree, not just the current parent.
-                                // Two folders with the same name at different depths therefore
-                                // share one node, and later files nest under whichever was created
-                                // first.
+                                // if a node already exists with this name under the current parent, make it the current parent
+                                node = currentParentNode.Nodes.Find(folderNode.Name, false);
                                 if (node.Length == 0)
                                 {
                                     // add this to the previous current parent
@@ -274,7 +270,7 @@ namespace TorqueXBuilder3D
                                 else
                                     name = strPath.Substring(startPos, endPos - startPos);
 
-                                startPos = endPos = endPos + 1;
+                                startPos = endPos + 1;
 
                                 // create a new node
                                 folderNode = new TreeNode(name, 0, 0);
@@ -282,8 +278,8 @@ namespace TorqueXBuilder3D
                                 // static model folders that have the same names.
                                 folderNode.Name = "node_dynamicmodel_" + name;
 
-                                // if a node already exists with this name, make it the current parent
-                                node = treeAssets.Nodes.Find(folderNode.Name, true);
+                                // if a node already exists with this name under the current parent, make it the current parent
+                                node = currentParentNode.Nodes.Find(folderNode.Name, false);
                                 if (node.Length == 0)
                                 {
                                     // add this to the previous current parent
@@ -373,7 +369,7 @@ namespace TorqueXBuilder3D
                                 else
                                     name = strPath.Substring(startPos, endPos - startPos);
 
-                                startPos = endPos = endPos + 1;
+                                startPos = endPos + 1;
 
                                 // create a new node
                                 folderNode = new TreeNode(name, 0, 0);
@@ -381,8 +377,8 @@ namespace TorqueXBuilder3D
                                 // the model builders.
                                 folderNode.Name = "node_image_" + name;
 
-                                // if a node already exists with this name, make it the current parent
-                                node = treeAssets.Nodes.Find(folderNode.Name, true);
+                                // if a node already exists with this name under the current parent, make it the current parent
+                                node = currentParentNode.Nodes.Find(folderNode.Name, false);
                                 if (node.Length == 0)
                                 {
                                     // add this to the previous current parent
@@ -533,14 +529,12 @@ namespace TorqueXBuilder3D
                         {
                             #region Base Object Type
                             case TreeNodeType.Model:
-                                // A ".dts" file whose parent is the dynamic root becomes a dynamic
-                                // mesh. The check looks only at the direct parent, so a ".dts"
-                                // inside a subfolder of the dynamic root is created as a static
-                                // mesh. ".x" and ".fbx" always become XNA meshes, and ".xsi" is
-                                // listed but creates nothing here.
+                                // A ".dts" file under the dynamic root, directly or in one of its
+                                // folders, becomes a dynamic mesh. ".x" and ".fbx" always become
+                                // XNA meshes, and ".xsi" is listed but creates nothing here.
                                 if (nodeData.Filename.ToLower().EndsWith(".dts"))
                                 {
-                                    if (treeAssets.SelectedNode.Parent.Name == "NodeRootDynamicModels")
+                                    if (treeAssets.SelectedNode.Parent.Name == "NodeRootDynamicModels" || treeAssets.SelectedNode.Parent.Name.StartsWith("node_dynamicmodel_"))
                                         _Game.CreateDynamicMesh(nodeData.Filename);
                                     else
                                         _Game.CreateMesh(nodeData.Filename);
@@ -602,9 +596,7 @@ namespace TorqueXBuilder3D
                                 case TreeNodeType.MaterialData:
                                 FormMaterialEditor EditformMatEd = new FormMaterialEditor();
                                 EditformMatEd.Filenames = _arrayTextures;
-                                // The editor receives the instance stored on the node. For
-                                // materials added through AddMaterialNode, Data was never set, so
-                                // the cast yields null.
+                                // The editor receives the instance stored on the node.
                                 EditformMatEd.MaterialInstance = ((RenderMaterial)nodeData.Data);
                                     if (EditformMatEd.ShowDialog() == DialogResult.OK)
                                 {   
@@ -749,22 +741,16 @@ namespace TorqueXBuilder3D
                                         break;
                                     case "nodeSpawner":
                                         _Game.CreateSpawner();
-                                        // The selection is cast to Sun after a spawner is created.
-                                        // When it is not a Sun the cast gives null and the grid is
-                                        // left unchanged.
-                                        SetPropertyGrid(_Game.CurrentlySelectedObject as RenveBex.Torque.T3D.Sun);
+                                        SetPropertyGrid(_Game.CurrentlySelectedObject);
                                         break;
                                     case "nodeTrigger":
                                         _Game.CreateTrigger();
-                                        // The same Sun cast follows a trigger, with the same
-                                        // result when the selection is not a Sun.
-                                        SetPropertyGrid(_Game.CurrentlySelectedObject as RenveBex.Torque.T3D.Sun);
+                                        SetPropertyGrid(_Game.CurrentlySelectedObject);
                                         break;
                                     #region Terrain Materials
                                     case "nodeTerrain":
-                                        // The wait cursor is reset only at the end of this case.
-                                        // An exception would skip the reset, since the catch below
-                                        // is empty.
+                                        // The wait cursor is reset at the end of this case, or by
+                                        // the catch below when an exception skips that.
                                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                                         ArrayList terrainFiles = new ArrayList();
                                         // The detail texture, the height data and the lightmap are
@@ -898,12 +884,14 @@ namespace TorqueXBuilder3D
                     }
                     
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                    MessageBoxEx.Show(this, "Unable to add the selected asset. " + ex.Message, "Unable to Add Asset");
                 }
 
                 // This runs on every path, including early returns from the try block and
-                // swallowed exceptions. The scene view therefore refreshes even when nothing was
+                // reported exceptions. The scene view therefore refreshes even when nothing was
                 // added.
                 RefreshSceneGraphView();
             }
@@ -983,6 +971,7 @@ namespace TorqueXBuilder3D
                     MessageBoxEx.Show(this, ex.Message, "Art Assets Import");
                 }
                 }
+                formImport.Dispose();
 
                 }
                 catch (Exception ex)

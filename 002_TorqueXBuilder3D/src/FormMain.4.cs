@@ -123,14 +123,14 @@ namespace TorqueXBuilder3D
 
                 TreeNode newTN = new TreeNode(strEntry);
                 // The node is keyed by Name so SelectSceneGraphEntry can find it with Nodes.Find.
-                // A null Name reaches StartsWith below and throws.
+                // The node gives a null Name back as "", so the tests below read it from there.
                 newTN.Name = to.Name;
 
-                if (to.Name.StartsWith("RigidManager") && hasOnefoundRigidManager == false)
+                if (newTN.Name.StartsWith("RigidManager") && hasOnefoundRigidManager == false)
                 {
                     hasOnefoundRigidManager = true;
                 }
-                else if (to.Name.StartsWith("RigidManager"))
+                else if (newTN.Name.StartsWith("RigidManager"))
                 {
                     if (hasOnefoundRigidManager == true)
                     {
@@ -143,7 +143,7 @@ namespace TorqueXBuilder3D
 
                 // Editor helpers (gizmo, arrows, planes, cameras, GUI and folder objects) are kept
                 // out of both the tree and the pick table.
-                if (to.Name != "AxisGizmo" && !to.Name.StartsWith("Arrow") && !to.Name.StartsWith("Plane") && !to.Name.Contains("Camera") && !to.GetType().ToString().Contains("GUI") && !to.GetType().ToString().Contains("TorqueFolder"))
+                if (to.Name != "AxisGizmo" && !newTN.Name.StartsWith("Arrow") && !newTN.Name.StartsWith("Plane") && !newTN.Name.Contains("Camera") && !to.GetType().ToString().Contains("GUI") && !to.GetType().ToString().Contains("TorqueFolder"))
                 {
                     treeSceneGraph.Nodes.Add(newTN);
 
@@ -600,7 +600,7 @@ namespace TorqueXBuilder3D
 
 
                     // Game Window smaller than container...
-                    if ((int)((scale * (float)panelDockContainer5.Height) - (float)barViewportToolbar.Height) <= (int)panelDockContainer5.Width)
+                    if ((int)(scale * ((float)panelDockContainer5.Height - (float)barViewportToolbar.Height)) <= (int)panelDockContainer5.Width)
                     {
                         panelViewport.Height = (int)((float)panelDockContainer5.Height) - (int)barViewportToolbar.Height;
                         panelViewport.Width = (int)(scale * (float)panelViewport.Height);
@@ -805,13 +805,17 @@ namespace TorqueXBuilder3D
         private void btnWorldSpace_Click(object sender, EventArgs e)
         {
             this._Game.Gizmo.VectorSpace = VectorSpace.World;                                // set World Space
-            // Toggling one button always sets the other to the opposite state. World space is
-            // assigned even when the button is being unchecked.
+            // Toggling one button always sets the other to the opposite state, and the gizmo takes
+            // the space of the button left checked.
             btnWorldSpace.Checked = !btnWorldSpace.Checked;
             btnLocalSpace.Checked = !btnWorldSpace.Checked;
             if (btnWorldSpace.Checked)
             {
                 this._Game.Gizmo.VectorSpace = VectorSpace.World;                           // set World Space
+            }
+            else
+            {
+                this._Game.Gizmo.VectorSpace = VectorSpace.Local;
             }
         }
 
@@ -822,6 +826,10 @@ namespace TorqueXBuilder3D
             if (btnLocalSpace.Checked)
             {
                 this._Game.Gizmo.VectorSpace = VectorSpace.Local;                          //Set Local Space
+            }
+            else
+            {
+                this._Game.Gizmo.VectorSpace = VectorSpace.World;
             }
         }
 
@@ -847,9 +855,8 @@ namespace TorqueXBuilder3D
             try
             {
                 Microsoft.Win32.RegistryKey registry = Microsoft.Win32.Registry.LocalMachine;
-                // Opening the key fails without write access, and a missing key throws. Both cases
-                // fall into the empty catch, so nothing happens.
-                registry = registry.OpenSubKey("Software\\Microsoft\\VisualStudio\\9.0", true);
+                // The key is only read. A missing key throws, and the catch says so.
+                registry = registry.OpenSubKey("Software\\Microsoft\\VisualStudio\\9.0", false);
 
                 string installDir = registry.GetValue("InstallDir", "").ToString();
                 Process proc = new Process()
@@ -859,9 +866,9 @@ namespace TorqueXBuilder3D
 
                 proc.Start();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                MessageBoxEx.Show(this, "Unable to start Visual Studio. " + ex.Message, "Unable to Create Project");
             }
         }
 

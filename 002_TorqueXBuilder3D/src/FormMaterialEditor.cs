@@ -49,8 +49,12 @@ namespace TorqueXBuilder3D
         {
             // Runs both change handlers so the current name and texture are written into the
             // material before the result is returned, even if the user never left the name box or
-            // changed the selection.
+            // changed the selection. A name the first one refuses keeps the dialog open.
             this.txtMaterialName_TextChanged(sender, e);
+            if (this.txtMaterialName.Text.Contains(" "))
+            {
+                return;
+            }
             this.lstMaterialTextures_SelectedIndexChanged(sender, e);
             base.DialogResult = DialogResult.OK;
             this.Close();
@@ -108,6 +112,7 @@ namespace TorqueXBuilder3D
             }
             if (this.MaterialInstance != null)
             {
+                RenderMaterial instance = this.MaterialInstance;
                 this.txtMaterialName.Text = this.MaterialInstance.Name;
                 string type = this.MaterialInstance.GetType().ToString();
                 // Keeps only the class name without its namespace, e.g.
@@ -120,8 +125,8 @@ namespace TorqueXBuilder3D
                         this.lstMaterialTextures.SelectedItem = ((SimpleMaterial)this.MaterialInstance).TextureFilename;
                         // Indices follow the order of the combo items: Detail 0, Generic 1,
                         // Lighting 2, Simple 3. Setting the index raises
-                        // cboMaterialType_SelectedIndexChanged, which replaces the material with a
-                        // new instance of that type.
+                        // cboMaterialType_SelectedIndexChanged, which makes a new instance of that
+                        // type; the edited one is put back below.
                         this.cboMaterialType.SelectedIndex = 3;
                         break;
 
@@ -131,7 +136,7 @@ namespace TorqueXBuilder3D
                         this.cboMaterialType.SelectedIndex = 0;
                         break;
 
-                    case "GenericShaderMaterial":
+                    case "GenericMaterial":
                         this.cboMaterialType.SelectedIndex = 1;
                         break;
 
@@ -141,7 +146,8 @@ namespace TorqueXBuilder3D
                         this.cboMaterialType.SelectedIndex = 2;
                         break;
                 }
-                // By this point MaterialInstance returns whatever the type handler above assigned.
+                // The material being edited keeps its settings, not the new one the type handler made.
+                this.MaterialInstance = instance;
                 this.propertyMaterials.SelectedObject = this.MaterialInstance;
             }
             else if ((this.Filename != null) && (this.Filename.Length > 0))
@@ -314,8 +320,9 @@ namespace TorqueXBuilder3D
                 this.imgPreview.Load(this.Filenames[this.lstMaterialTextures.SelectedIndex].ToString().Replace('\\', '/'));
             }
             // The casts below assume the material was created to match the selected type. Both
-            // this handler and the type handler keep those two in step.
-            if (this.cboMaterialType.SelectedItem != null)
+            // this handler and the type handler keep those two in step. With no texture picked,
+            // the material keeps the texture it has.
+            if (this.cboMaterialType.SelectedItem != null && this.lstMaterialTextures.SelectedIndex >= 0)
             {
                 switch (this.cboMaterialType.SelectedItem.ToString())
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 
 namespace TorqueXBuilder3D
@@ -64,11 +65,12 @@ namespace TorqueXBuilder3D
             foreach (XmlNode xn in nodesToSearch)
             {
                 
-                    // Only nested projects whose file exists are appended. With several valid ones
-                    // their Include values are concatenated into one path.
+                    // Only a nested project whose file exists is appended. With several valid ones
+                    // the first is taken.
                     if (NodeIsValid(sPath, xn))
                     {
                         ProjectName += xn.Attributes.GetNamedItem("Include").Value;
+                        break;
                       }
                 
             }
@@ -108,7 +110,7 @@ namespace TorqueXBuilder3D
             nodesToSearch = rootnodes.SelectNodes("descendant::n:Content", nsmgrs);
            Boolean Removed = false;
 
-            foreach (XmlNode xn in nodesToSearch)
+            foreach (XmlNode xn in nodesToSearch.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(sPath, xn))
                 {
@@ -120,8 +122,8 @@ namespace TorqueXBuilder3D
                 }
                 else
                 {
-                    // Entries whose file is gone are detached from the document. The list from
-                    // SelectNodes was built before the loop, so removing a node does not upset the
+                    // Entries whose file is gone are detached from the document. The loop runs
+                    // over a copy of the SelectNodes list, so removing a node does not upset the
                     // iteration.
                     if (Remove)
                     {
@@ -133,7 +135,7 @@ namespace TorqueXBuilder3D
 
             nodesToSearch = rootnodes.SelectNodes("descendant::n:Compile", nsmgrs);
 
-            foreach (XmlNode xn in nodesToSearch)
+            foreach (XmlNode xn in nodesToSearch.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(sPath, xn))
                 {
@@ -154,7 +156,7 @@ namespace TorqueXBuilder3D
             }
             nodesToSearch = rootnodes.SelectNodes("descendant::n:None", nsmgrs);
 
-            foreach (XmlNode xn in nodesToSearch)
+            foreach (XmlNode xn in nodesToSearch.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(sPath, xn))
                 {
@@ -379,13 +381,13 @@ namespace TorqueXBuilder3D
 
             XmlNode node = null;
             //Compile suffixes
-            if (fi.Name.EndsWith("jpg") || fi.Name.EndsWith("png") || fi.Name.EndsWith("tga")|| fi.Name.EndsWith("x") || fi.Name.EndsWith("fbx")|| fi.Name.EndsWith("xsi"))
+            if (fi.Name.EndsWith("jpg") || fi.Name.EndsWith("png") || fi.Name.EndsWith("tga") || fi.Name.EndsWith("gif") || fi.Name.EndsWith("xap") || fi.Name.EndsWith("x") || fi.Name.EndsWith("fbx")|| fi.Name.EndsWith("xsi"))
             {
                 node = _rootDoc.CreateElement("Compile", _xmlNamespace);
             }
 
             //None suffixes
-            if(fi.Name.EndsWith("xml") || fi.Name.EndsWith("txscene") || fi.Name.EndsWith("dts") || fi.Name.EndsWith("dsq") || fi.Name.EndsWith("raw") || fi.Name.EndsWith("wav") )
+            if(fi.Name.EndsWith("xml") || fi.Name.EndsWith("txscene") || fi.Name.EndsWith("dts") || fi.Name.EndsWith("dsq") || fi.Name.EndsWith("raw") || fi.Name.EndsWith("wav") || fi.Name.EndsWith("hlsl") || fi.Name.EndsWith("h"))
             {
                 node = _rootDoc.CreateElement("None", _xmlNamespace);
   

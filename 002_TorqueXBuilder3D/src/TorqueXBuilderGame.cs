@@ -1028,10 +1028,9 @@ namespace TorqueXBuilder3D
             directionalLight.Direction = new Vector3(0, -0.819151932f, -0.573576509f);
             directionalLight.ConstantAttenuation = 1;
 
-            // This light component is never added to the sun, so the light list is built but is
-            // not attached to it.
             T3DLightComponent lightComponent = new T3DLightComponent();
             lightComponent.LightList.Add(directionalLight);
+            sun.Components.AddComponent(lightComponent);
         }
 
         /// <summary>
@@ -1092,8 +1091,8 @@ namespace TorqueXBuilder3D
             directionalLight.LinearAttenuation = 0;
             directionalLight.AmbientColor = new Vector3(0.5f, 0.4f, 0.4f);
             directionalLight.DiffuseColor = new Vector3(0.75f, 0.75f, 0.75f);
-            // Shines straight down, with the same colors as the point light.
-            directionalLight.Direction = Vector3.Down;
+            // Shines straight down the Z axis, with the same colors as the point light.
+            directionalLight.Direction = -Vector3.UnitZ;
 
             T3DLightComponent lightComponent = new T3DLightComponent();
             lightComponent.SceneGroupName = "LightObject";
@@ -1230,6 +1229,7 @@ namespace TorqueXBuilder3D
             ResolveTexture2D ScreenBuffer = new ResolveTexture2D(_graphicsManager.GraphicsDevice, _graphicsManager.GraphicsDevice.DepthStencilBuffer.Width, _graphicsManager.GraphicsDevice.DepthStencilBuffer.Height, 1, SurfaceFormat.Color);
             _graphicsManager.GraphicsDevice.ResolveBackBuffer(ScreenBuffer);
             ((Texture)ScreenBuffer).Save(OutputFilename, ImageFileFormat.Bmp);
+            ScreenBuffer.Dispose();
             
             // Always returns the empty string set above.
             return retVal;
@@ -1314,9 +1314,9 @@ namespace TorqueXBuilder3D
                     Vector3 startPos = sceneComponent.Position;
 
                     XTerrain terrain = TorqueObjectDatabase.Instance.FindObject<XTerrain>();
-                    // The missing-terrain message appears only when no XTerrain exists. If both
-                    // rays miss, the object simply stays put.
-                    if (terrain != null)
+                    // The missing-terrain message appears when no XTerrain or no rigid collision
+                    // manager exists. If both rays miss, the object simply stays put.
+                    if (terrain != null && TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>() != null)
                     {
                         TorqueObjectType type = TorqueObjectType.NoObjects;
                         // The type mask is built but not passed to the ray query, which uses
@@ -1332,8 +1332,7 @@ namespace TorqueXBuilder3D
                         // Ignores the object being moved so the ray does not hit itself.
                         data.IgnoreObject = sceneComponent.Owner;
 
-                        // Used without a null check, so terrain without a rigid manager cannot
-                        // reach this point safely.
+                        // Found by the test above.
                         RigidCollisionManager des = TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
                         des.CollisionScene.CastRay(data);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.IO;
+using System.Linq;
 
 namespace TorqueXBuilder3D
 {
@@ -103,9 +104,8 @@ namespace TorqueXBuilder3D
             nsmgr.AddNamespace("n", xmlNamespace);
             XmlElement root = oXML.DocumentElement;
 
-            // The nested content project path is taken relative to the main project folder; each
-            // valid NestedContentProject appends its Include, so more than one yields a joined
-            // path.
+            // The nested content project path is taken relative to the main project folder; the
+            // first valid NestedContentProject appends its Include.
             PathToProject = fiProject.Directory.ToString() + @"\";
 
             //Get all sub elements from NestedContentProject
@@ -114,7 +114,10 @@ namespace TorqueXBuilder3D
             foreach (XmlNode n in nodeLista)
             {
                 if (NodeIsValid(strProjPath, n))
+                {
                     PathToProject += n.Attributes.GetNamedItem("Include").Value;
+                    break;
+                }
             }
 
             ///Load the Content project to inspect the content within
@@ -142,7 +145,7 @@ namespace TorqueXBuilder3D
             /// Find all content, compile and none elements and add them to the _contentFiles dictionary.
             /// This dictionary will be read later on.
             nodeLista = root.SelectNodes("descendant::n:Content", nsmgr);
-            foreach (XmlNode n in nodeLista)
+            foreach (XmlNode n in nodeLista.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -162,7 +165,7 @@ namespace TorqueXBuilder3D
             }
 
             nodeLista = root.SelectNodes("descendant::n:Compile", nsmgr);
-            foreach (XmlNode n in nodeLista)
+            foreach (XmlNode n in nodeLista.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -178,7 +181,7 @@ namespace TorqueXBuilder3D
             }
 
             nodeLista = root.SelectNodes("descendant::n:None", nsmgr);
-            foreach (XmlNode n in nodeLista)
+            foreach (XmlNode n in nodeLista.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -265,23 +268,22 @@ namespace TorqueXBuilder3D
             XmlNode subNode =null;
             // These checks use EndsWith on the name without a dot, and a later match overwrites an
             // earlier one, so "box.fbx" reaches the "x" branch too and still gets Compile.
-            if(fi.Name.EndsWith("jpg") || fi.Name.EndsWith("png") )
+            if(fi.Name.EndsWith("jpg") || fi.Name.EndsWith("png") || fi.Name.EndsWith("gif") || fi.Name.EndsWith("xap"))
             {
                 subNode  = _rootDoc.CreateElement("Compile", _xmlNamespace);
             }
-            if (fi.Name.EndsWith("x") || fi.Name.EndsWith("fbx"))
+            if (fi.Name.EndsWith("x") || fi.Name.EndsWith("fbx") || fi.Name.EndsWith("xsi"))
             {
                 subNode = _rootDoc.CreateElement("Compile", _xmlNamespace);
             }
-            if (fi.Name.EndsWith("xml") || fi.Name.EndsWith("txscene"))
+            if (fi.Name.EndsWith("xml") || fi.Name.EndsWith("txscene") || fi.Name.EndsWith("dts") || fi.Name.EndsWith("dsq") || fi.Name.EndsWith("wav") || fi.Name.EndsWith("hlsl") || fi.Name.EndsWith("h"))
             {
                 subNode = _rootDoc.CreateElement("None", _xmlNamespace);
             }
 
             XmlAttribute fileNameAttribute = _rootDoc.CreateAttribute("Include");
             fileNameAttribute.Value = strRelativeFilename;
-            // Only jpg, png, x, fbx, xml and txscene names set subNode; any other included
-            // extension leaves it null here.
+            // Every included extension sets subNode above.
             subNode.Attributes.Append(fileNameAttribute);
 
             ContentPipelineNodeData pipelineData = _extensionsToInclude[fi.Extension];
