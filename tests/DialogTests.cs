@@ -60,13 +60,27 @@ namespace Tests
             ThreadExceptionEventHandler keep = (s, e) => error = e.Exception;
             Editor.Do(() => Application.ThreadException += keep);
             // W8: the node of a material from a loaded scene opens the editor with it.
-            Editor.Do(() => Editor.Form.AddMaterialNode(new SimpleMaterial { Name = "Rock", TextureFilename = Art() }));
+            SimpleMaterial rock = new SimpleMaterial { Name = "Rock", TextureFilename = Art(), IsTranslucent = true };
+            string texture = rock.TextureFilename;
+            Editor.Do(() => Editor.Form.AddMaterialNode(rock));
             List<Form> shown = new List<Form>();
             Select("NodeMaterials_Rock");
             Editor.Answer(DialogResult.None, f => { shown.Add(f); Get<TextBox>(f, "txtMaterialName").AppendText("2"); Press(f, "OK"); });
             Editor.Click("btnAddAsset");
             Select("NodeUserImage_grass.png");
-            Editor.Answer(DialogResult.None, f => { shown.Add(f); Get<TextBox>(f, "txtMaterialName").Text = "Grass"; Press(f, "OK"); });
+            bool stayed = false;
+            Editor.Answer(DialogResult.None, f =>
+            {
+                shown.Add(f);
+                TextBox name = Get<TextBox>(f, "txtMaterialName");
+                Editor.Answer(DialogResult.OK);
+                name.Text = "Gr ass";
+                Editor.Answer(DialogResult.OK);
+                Press(f, "OK");
+                stayed = f.DialogResult != DialogResult.OK;
+                name.Text = "Grass";
+                Press(f, "OK");
+            });
             Editor.Click("btnAddAsset");
             // The material made from the project image opens again with its preview.
             Select("NodeMaterials_Grass");
@@ -77,16 +91,23 @@ namespace Tests
             // Both dialogs are let go once closed, not left to the finalizer at exit.
             Assert.Equal(new[] { true, true }, shown.Select(f => f.IsDisposed));
             Assert.Equal("Rock2", Editor.Do(() => Editor.AssetNode("NodeMaterials_Rock").Text));
+            // The edited material is the one on the node, with its settings and texture.
+            Assert.Same(rock, Editor.Do(() => Editor.AssetNode("NodeMaterials_Rock").Tag.GetType().GetProperty("Data").GetValue(Editor.AssetNode("NodeMaterials_Rock").Tag, null)));
+            Assert.True(rock.IsTranslucent);
+            Assert.Equal(texture, rock.TextureFilename);
+            Assert.True(stayed);
             Assert.EndsWith("grass.png", ((SimpleMaterial)GlobalValues.MaterialsList[GlobalValues.MaterialsList.Count - 1]).TextureFilename);
         }
 
         [Fact]
         public void ImportAndDropAddFilesToTheProject()
         {
-            string crate = Art(), drop = Art(), content = Data("Content.contentproj");
+            string crate = Art(), drop = Art(), clip = Path.GetTempFileName() + ".gif", content = Data("Content.contentproj");
+            File.Copy(crate, clip);
             Editor.Answer(DialogResult.None, f =>
             {
                 Get<ListBox>(f, "lstFiles").Items.Add(crate);
+                Get<ListBox>(f, "lstFiles").Items.Add(clip);
                 TreeView folders = Get<TreeView>(f, "treeFolders");
                 folders.SelectedNode = folders.Nodes["NodeRootModels"];
                 Press(f, "Import");
@@ -96,12 +117,13 @@ namespace Tests
             Editor.Do(() => typeof(Control).GetMethod("OnDragDrop", Any).Invoke(Editor.Form, new[] { dropped }));
             string[] names = System.Xml.Linq.XElement.Load(content).Descendants().Select(e => (string)e.Attribute("Include")).Where(n => n != null).ToArray();
             Assert.Contains(@"models\" + Path.GetFileName(crate), names);
+            Assert.Contains(@"models\" + Path.GetFileName(clip), names);
             Assert.Contains(Path.GetFileName(drop), names);
             Assert.Equal(names.Length, names.Select(n => n.Replace('/', '\\')).Distinct().Count());
         }
 
         [Fact]
-        public void AssetLibraryAddsASky()
+        public void AssetLibraryAddsASkyAndATerrain()
         {
             Editor.Do(() => TorqueObjectDatabase.Instance.FindObjects<Sky>().ForEach(s => s.MarkForDelete = true));
             Editor.Project.ToString();
@@ -120,6 +142,20 @@ namespace Tests
             Assert.Equal("Dusk Bright Night Storm Surreal Space", listed);
             Assert.True(File.Exists(Data("skies/bright_top.jpg")));
             Assert.EndsWith("bright_front", Editor.Do(() => TorqueObjectDatabase.Instance.FindObject<Sky>().Sides[0]));
+
+            // Rolling Green Hills: its detail material names a texture the package copied.
+            Editor.Do(() => TorqueObjectDatabase.Instance.FindObjects<XTerrain>().ForEach(t => t.MarkForDelete = true));
+            Editor.Answer(DialogResult.None, f =>
+            {
+                ComboBox category = Get<ComboBox>(f, "cboCategory");
+                category.SelectedIndex = category.FindStringExact("Terrains");
+                Get<ListView>(f, "lstAvailableAssets").Items[1].Selected = true;
+                Editor.Answer(DialogResult.Yes);
+                Press(f, "Add");
+            });
+            Editor.Click("menuToolsAssetLibrary");
+            string detail = Editor.Do(() => ((DetailMaterial)((TGETerrainData)TorqueObjectDatabase.Instance.FindObject<XTerrain>().Data).DetailMaterial).TextureFilename);
+            Assert.True(File.Exists(Data(detail.Substring("data/".Length) + ".png")));
         }
 
         // Gives SceneGroupName and RigidManager of the added components once ticked or unticked.
@@ -276,6 +312,11 @@ namespace Tests
             Environment.SetEnvironmentVariable("MONO_LOG_DEST", log);
             Environment.SetEnvironmentVariable("MONO_LOG_MASK", "asm");
             Environment.SetEnvironmentVariable("MONO_LOG_LEVEL", "info");
+            // With no IDE registered, the user is told.
+            string caption = null;
+            Editor.Answer(DialogResult.OK, f => caption = f.Text);
+            Editor.Click("menuFileNewProject");
+            Assert.Equal("Unable to Create Project", caption);
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\VisualStudio\9.0").SetValue("InstallDir", ide);
             Editor.Click("menuFileNewProject");
             Environment.SetEnvironmentVariable("MONO_LOG_LEVEL", null);

@@ -1,5 +1,5 @@
 // A small game project made for the tests: a .csproj naming data\Content.contentproj, whose content
-// lists a model, an image and a sound and whose Release build for Windows fails, and a compiled data folder.
+// lists a model (again in a folder), an image and a sound and whose Release build for Windows fails, and a compiled data folder.
 using System.IO;
 
 namespace Tests
@@ -14,7 +14,8 @@ namespace Tests
             {
                 Directory.CreateDirectory(Path.Combine(data, folder));
             }
-            Directory.CreateDirectory(Path.Combine(root, "bin/x86/Debug/data/models"));
+            Directory.CreateDirectory(Path.Combine(root, "bin/x86/Debug/data/models/boats"));
+            Directory.CreateDirectory(Path.Combine(data, "models/boats"));
             File.WriteAllText(Path.Combine(root, "Game.csproj"),
                 "<Project xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\">\n" +
                 "  <PropertyGroup><AssemblyName>Game</AssemblyName></PropertyGroup>\n" +
@@ -25,6 +26,7 @@ namespace Tests
                 "<Project xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\">\n" +
                 "  <ItemGroup>\n" +
                 "    <Compile Include=\"models\\ship.dts\" />\n" +
+                "    <Compile Include=\"models\\boats\\ship.dts\" />\n" +
                 "    <Compile Include=\"images\\grass.png\" />\n" +
                 "    <Compile Include=\"sounds\\boom.wav\" />\n" +
                 "  </ItemGroup>\n" +
@@ -32,6 +34,8 @@ namespace Tests
                 "</Project>\n");
             File.WriteAllText(Path.Combine(data, "models/ship.dts"), "ship");
             File.WriteAllText(Path.Combine(root, "bin/x86/Debug/data/models/ship.dts"), "ship");
+            File.WriteAllText(Path.Combine(data, "models/boats/ship.dts"), "ship");
+            File.WriteAllText(Path.Combine(root, "bin/x86/Debug/data/models/boats/ship.dts"), "ship");
             File.Copy(Path.Combine(Editor.Folder, "data/images/spark.png"), Path.Combine(data, "images/grass.png"));
             File.WriteAllText(Path.Combine(data, "sounds/boom.wav"), "boom");
             return Path.Combine(root, "Game.csproj");

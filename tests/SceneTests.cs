@@ -55,10 +55,10 @@ namespace Tests
             return caption;
         }
 
-        // Selects the asset tree item (ship.dts under a models root) and clicks Add, as the user does.
+        // Selects the asset tree item (ship.dts under a models root or folder) and clicks Add, as the user does.
         private static void Activate(string node)
         {
-            TreeNode item = node.StartsWith("NodeRoot") ? Editor.AssetNode(node).Nodes.Cast<TreeNode>().First(n => n.Text == "ship.dts") : Editor.AssetNode(node);
+            TreeNode item = node.StartsWith("NodeRoot") || node.StartsWith("node_") ? Editor.AssetNode(node).Nodes.Cast<TreeNode>().First(n => n.Text == "ship.dts") : Editor.AssetNode(node);
             Editor.Field<TreeView>("treeAssets").SelectedNode = item;
             Editor.Click("btnAddAsset");
         }
@@ -163,6 +163,12 @@ namespace Tests
             Editor.AnswerFile("openFileDialog", file);
             Editor.Click("menuFileOpenScene");
             Assert.Equal(new Vector3(7, 8, 9), Get<T3DSceneComponent>(TorqueObjectDatabase.Instance.FindObject<TorqueObject>(box.Name)).Position);
+
+            // Save after New Scene does not write over the scene opened before.
+            string saved = File.ReadAllText(file);
+            Prompt(DialogResult.No, () => Editor.Click("menuFileNewScene"));
+            Editor.Click("menuFileSaveScene");
+            Assert.Equal(saved, File.ReadAllText(file));
         }
 
         [Fact]
@@ -176,13 +182,14 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("NodeRootModels", typeof(T3DStaticTSRenderComponent))]
-        [InlineData("NodeRootDynamicModels", typeof(T3DTSRenderComponent))]
-        public void AddModelMakesAStaticOrDynamicShape(string root, Type render)
+        [InlineData("NodeRootModels", typeof(T3DStaticTSRenderComponent), @"\data\models\ship.dts")]
+        [InlineData("NodeRootDynamicModels", typeof(T3DTSRenderComponent), @"\data\models\ship.dts")]
+        [InlineData("node_dynamicmodel_boats", typeof(T3DTSRenderComponent), @"\data\models\boats\ship.dts")]
+        public void AddModelMakesAStaticOrDynamicShape(string root, Type render, string shape)
         {
             TorqueObject ship = Add(root);
             T3DRigidComponent rigid = Get<T3DRigidComponent>(ship);
-            Assert.EndsWith(@"\data\models\ship.dts", (string)render.GetProperty("ShapeName").GetValue(ship.Components.FindComponent<T3DRenderComponent>(), null));
+            Assert.EndsWith(shape, (string)render.GetProperty("ShapeName").GetValue(ship.Components.FindComponent<T3DRenderComponent>(), null));
             Assert.IsType(render, ship.Components.FindComponent<T3DRenderComponent>());
             Assert.Equal(render == typeof(T3DStaticTSRenderComponent), rigid.Immovable);
             Assert.Same(TorqueObjectDatabase.Instance.FindObject<TorqueObject>("RigidManager"), rigid.RigidManager);
@@ -208,7 +215,7 @@ namespace Tests
 
         // Each added object is selected after a box; all but the sun and the blank object take the gizmo.
         [Theory]
-        [InlineData("nodeSun", "Sun", false)]
+        [InlineData("nodeSun", "T3DLightComponent", false)]
         [InlineData("nodeSpawner", "T3DSpawnPointComponent", true)]
         [InlineData("nodeTrigger", "T3DTriggerComponent", true)]
         [InlineData("NodePointLight", "T3DLightComponent", true)]
@@ -267,6 +274,14 @@ namespace Tests
             Assert.Empty(Editor.Do(() => Scene.Nodes.Find(box.Name, true)));
             Assert.Null(Editor.Game.CurrentlySelectedObject);
             Assert.True(Shown(sphere));
+            // Delete with nothing selected asks, then deletes nothing.
+            Assert.Equal("Delete Warning", Prompt(DialogResult.Yes, () => { Editor.Game.Camera.Enabled = true; Editor.Game.Camera.DeleteSceneObject(1); }));
+            Assert.True(Shown(sphere));
+            // An object with no name is listed under its AutoName.
+            TorqueObject unnamed = new TorqueObject();
+            Editor.Do(() => { TorqueObjectDatabase.Instance.Register(unnamed); Editor.Form.RefreshSceneGraphView(); });
+            Assert.Contains(Editor.Do(() => Scene.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList()), t => t.Contains(unnamed.AutoName));
+            Editor.Do(() => unnamed.MarkForDelete = true);
             ShowPane("dockContainerAssets");
         }
 
@@ -308,6 +323,13 @@ namespace Tests
             Point(2, 2);
             Press();
             Assert.Same(sphere, Editor.Game.CurrentlySelectedObject);
+            // With the buttons reversed the left button only looks around.
+            Editor.Do(() => Scene.SelectedNode = Scene.Nodes.Find(box.Name, true)[0]);
+            Editor.Game.ReverseButtons = true;
+            Point(300 * panel.Width / 800, 200 * panel.Height / 600);
+            Press();
+            Editor.Game.ReverseButtons = false;
+            Assert.Same(box, Editor.Game.CurrentlySelectedObject);
             ShowPane("dockContainerAssets");
         }
 
@@ -339,6 +361,12 @@ namespace Tests
                 Assert.Equal(36, box.Position.Y, 2);
                 Assert.Equal(terrain.Data.GetHeight(2.5f, 4.5f), box.Position.Z, 1);
             }
+            // A terrain with no rigid collision manager in the scene has no surface to drop on.
+            TorqueObject manager = TorqueObjectDatabase.Instance.FindObject<TorqueObject>("RigidManager");
+            Editor.Do(() => TorqueObjectDatabase.Instance.Unregister(manager));
+            string caption = Prompt(DialogResult.OK, () => Editor.Click("btnMoveObjectToGround"));
+            Editor.Do(() => TorqueObjectDatabase.Instance.Register(manager));
+            Assert.Equal("Unable to Drop Scene Object", caption);
         }
 
         [Fact]

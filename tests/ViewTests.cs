@@ -99,6 +99,9 @@ namespace Tests
             Assert.True(Game.Camera.Enabled);
             Do(() => Field<SliderItem>("sliderViewportMoveSpeed").Value = 15);
             Assert.Equal(1.5f, Game.Camera.CameraMoveSpeed);
+            DesignerCameraInputComponent copy = new DesignerCameraInputComponent();
+            Game.Camera.CopyTo(copy);
+            Assert.Equal(1.5f, copy.CameraMoveSpeed);
             object[] steps = { Keys.Add, 2.5f, Keys.Subtract, 1.5f, Keys.Subtract, 0.5f, Keys.Subtract, 0.4f, Keys.Add, 0.5f };
             for (int i = 0; i < steps.Length; i += 2)
             {
