@@ -59,8 +59,9 @@ namespace Tests
             Exception error = null;
             ThreadExceptionEventHandler keep = (s, e) => error = e.Exception;
             Editor.Do(() => Application.ThreadException += keep);
-            // W8: the node of a material from a loaded scene opens the editor with it.
-            SimpleMaterial rock = new SimpleMaterial { Name = "Rock", TextureFilename = Art(), IsTranslucent = true };
+            // W8: the node of a material from a loaded scene opens the editor with it, though its
+            // texture is named as the engine names it, with no file behind the name.
+            SimpleMaterial rock = new SimpleMaterial { Name = "Rock", TextureFilename = "data/terrains/SandDetail01", IsTranslucent = true };
             string texture = rock.TextureFilename;
             Editor.Do(() => Editor.Form.AddMaterialNode(rock));
             List<Form> shown = new List<Form>();

@@ -121,7 +121,7 @@ namespace TorqueXBuilder3D
                 switch (type)
                 {
                     case "SimpleMaterial":
-                        this.imgPreview.Load(((SimpleMaterial)this.MaterialInstance).TextureFilename.Replace('\\', '/'));
+                        this.imgPreview.ImageLocation = ((SimpleMaterial)this.MaterialInstance).TextureFilename.Replace('\\', '/');
                         this.lstMaterialTextures.SelectedItem = ((SimpleMaterial)this.MaterialInstance).TextureFilename;
                         // Indices follow the order of the combo items: Detail 0, Generic 1,
                         // Lighting 2, Simple 3. Setting the index raises
@@ -131,7 +131,7 @@ namespace TorqueXBuilder3D
                         break;
 
                     case "DetailMaterial":
-                        this.imgPreview.Load(((DetailMaterial)this.MaterialInstance).TextureFilename.Replace('\\', '/'));
+                        this.imgPreview.ImageLocation = ((DetailMaterial)this.MaterialInstance).TextureFilename.Replace('\\', '/');
                         this.lstMaterialTextures.SelectedItem = ((DetailMaterial)this.MaterialInstance).TextureFilename;
                         this.cboMaterialType.SelectedIndex = 0;
                         break;
@@ -141,7 +141,7 @@ namespace TorqueXBuilder3D
                         break;
 
                     case "LightingMaterial":
-                        this.imgPreview.Load(((LightingMaterial)this.MaterialInstance).TextureFilename.Replace('\\', '/'));
+                        this.imgPreview.ImageLocation = ((LightingMaterial)this.MaterialInstance).TextureFilename.Replace('\\', '/');
                         this.lstMaterialTextures.SelectedItem = ((LightingMaterial)this.MaterialInstance).TextureFilename;
                         this.cboMaterialType.SelectedIndex = 2;
                         break;

@@ -1029,6 +1029,7 @@ namespace TorqueXBuilder3D
             directionalLight.ConstantAttenuation = 1;
 
             T3DLightComponent lightComponent = new T3DLightComponent();
+            lightComponent.IsEnabled = true;
             lightComponent.LightList.Add(directionalLight);
             sun.Components.AddComponent(lightComponent);
         }
