@@ -272,11 +272,11 @@ namespace TorqueXBuilder3D
             {
                 subNode  = _rootDoc.CreateElement("Compile", _xmlNamespace);
             }
-            if (fi.Name.EndsWith("x") || fi.Name.EndsWith("fbx") || fi.Name.EndsWith("xsi"))
+            if (fi.Name.EndsWith("x") || fi.Name.EndsWith("fbx"))
             {
                 subNode = _rootDoc.CreateElement("Compile", _xmlNamespace);
             }
-            if (fi.Name.EndsWith("xml") || fi.Name.EndsWith("txscene") || fi.Name.EndsWith("dts") || fi.Name.EndsWith("dsq") || fi.Name.EndsWith("wav") || fi.Name.EndsWith("hlsl") || fi.Name.EndsWith("h"))
+            if (fi.Name.EndsWith("xml") || fi.Name.EndsWith("txscene") || fi.Name.EndsWith("xsi") || fi.Name.EndsWith("dts") || fi.Name.EndsWith("dsq") || fi.Name.EndsWith("wav") || fi.Name.EndsWith("hlsl") || fi.Name.EndsWith("h"))
             {
                 subNode = _rootDoc.CreateElement("None", _xmlNamespace);
             }
