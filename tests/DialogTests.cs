@@ -93,7 +93,7 @@ namespace Tests
             Assert.Equal(new[] { true, true }, shown.Select(f => f.IsDisposed));
             Assert.Equal("Rock2", Editor.Do(() => Editor.AssetNode("NodeMaterials_Rock").Text));
             // The edited material is the one on the node, with its settings and texture.
-            Assert.Same(rock, Editor.Do(() => Editor.AssetNode("NodeMaterials_Rock").Tag.GetType().GetProperty("Data").GetValue(Editor.AssetNode("NodeMaterials_Rock").Tag, null)));
+            Assert.Same(rock, Editor.Do(() => { object tag = Editor.AssetNode("NodeMaterials_Rock").Tag; return tag.GetType().GetProperty("Data").GetValue(tag, null); }));
             Assert.True(rock.IsTranslucent);
             Assert.Equal(texture, rock.TextureFilename);
             Assert.True(stayed);
