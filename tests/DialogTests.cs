@@ -59,7 +59,7 @@ namespace Tests
             Exception error = null;
             ThreadExceptionEventHandler keep = (s, e) => error = e.Exception;
             Editor.Do(() => Application.ThreadException += keep);
-            // W8: the node of a material from a loaded scene opens the editor with it, though its
+            // The node of a material from a loaded scene opens the editor with it, though its
             // texture is named as the engine names it, with no file behind the name.
             SimpleMaterial rock = new SimpleMaterial { Name = "Rock", TextureFilename = "data/terrains/SandDetail01", IsTranslucent = true };
             string texture = rock.TextureFilename;
@@ -184,7 +184,7 @@ namespace Tests
             TorqueObject box = Editor.Game.CurrentlySelectedObject;
             Assert.Equal(new object[] { "Box", TorqueObjectDatabase.Instance.FindObject<RenveBex.Torque.T3D.RigidCollision.RigidCollisionManager>() }, Components(true));
             Assert.False(box.IsRegistered);
-            // W9: unticking two neighbouring components removes both.
+            // Unticking two neighbouring components removes both.
             Assert.Empty(Components(false));
         }
 
@@ -220,7 +220,7 @@ namespace Tests
             Assert.Contains("Version 1.0.0", text);
         }
 
-        // W3, W4: Close saves "show at startup", which the first scene's load reads.
+        // Close saves "show at startup", which the first scene's load reads.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
