@@ -57,7 +57,6 @@ namespace TorqueXBuilder3D
             // Clearing first keeps packages from an earlier category out of the list. A category
             // with no case here leaves the list empty.
             lstAvailableAssets.Items.Clear();
-            ListViewItem em = new ListViewItem();
             switch (cboCategory.SelectedIndex)
             {
                 case 0:
@@ -100,8 +99,7 @@ namespace TorqueXBuilder3D
                     // The list index matches the order the names were added in the handler above.
                     // A new sky needs its name added there and a case added here at the same
                     // position.
-                    int I = lstAvailableAssets.SelectedIndices[0];
-                    switch (I)
+                    switch (lstAvailableAssets.SelectedIndices[0])
                     {
                         // Each sky case imports six cube faces named <name>_back, _bottom, _front,
                         // _left, _right and _top, and then passes the same <name> to CreateSky.
@@ -232,8 +230,7 @@ namespace TorqueXBuilder3D
                 // be both 0 and 2, so the shared list al only ever holds one package's files.
                 if (cboCategory.SelectedIndex == 2 && lstAvailableAssets.SelectedIndices.Count > 0)
                 {
-                    int I = lstAvailableAssets.SelectedIndices[0];
-                    switch (I)
+                    switch (lstAvailableAssets.SelectedIndices[0])
                     {
                         // The terrain files are copied into the project's terrains folder before
                         // the terrain object is created, so the project already holds the files

@@ -309,29 +309,26 @@ namespace TorqueXBuilder3D
 
 
             //Create a new type based on the module builder, using the new name and the target as base type, and implement the given interface.
-            TypeBuilder type = (TypeBuilder)moduleBuilder.DefineType(newTypeName, attributes, target);
+            TypeBuilder type = moduleBuilder.DefineType(newTypeName, attributes, target);
             type.AddInterfaceImplementation(interfaceToImplement);
 
-            Type TorqueComponentType = type.CreateType();
-
-            return TorqueComponentType;
+            return type.CreateType();
         }
 
         #region Component Code
 
         private void btnAddComponent_Click(object sender, EventArgs e)
         {
-            FormAddComponent fom = new FormAddComponent();
-            fom.SetTorqueObject(_Game.CurrentlySelectedObject);
-            fom.SetComponents(_arrayComponents);
+            FormAddComponent formAddComponent = new FormAddComponent();
+            formAddComponent.SetTorqueObject(_Game.CurrentlySelectedObject);
+            formAddComponent.SetComponents(_arrayComponents);
             //passes the torque object and components array to the form
-            if (fom.ShowDialog() == DialogResult.OK)
+            if (formAddComponent.ShowDialog() == DialogResult.OK)
             {
                 // Components are changed on a clone rather than in place. The clone replaces the
                 // original, which is marked for deletion.
                 TorqueObject OriginalObject = _Game.CurrentlySelectedObject;
-                TorqueObject NewObject = new TorqueObject();
-                NewObject = OriginalObject.CloneT();
+                TorqueObject NewObject = OriginalObject.CloneT();
                 NewObject.Name = OriginalObject.Name;
 
 
@@ -343,7 +340,7 @@ namespace TorqueXBuilder3D
                 //the foreach is performed to check which Components have been checked in the form
                 foreach (Type cur in assy.GetTypes())
                 {
-                    if (fom.AddedComponents.Contains(cur.FullName))
+                    if (formAddComponent.AddedComponents.Contains(cur.FullName))
                     {
                         TorqueComponent component = (TorqueComponent)Activator.CreateInstance(cur);
                         PropertyInfo[] properties = component.GetType().GetProperties();
@@ -361,18 +358,17 @@ namespace TorqueXBuilder3D
                                 T3DSceneComponent comp = OriginalObject.Components.FindComponent<T3DSceneComponent>();
                                 if (comp != null)
                                 {
-                                    string Name = comp.SceneGroup;
-                                    properties[c].SetValue(component, Name, null);
+                                    properties[c].SetValue(component, comp.SceneGroup, null);
                                 }
                             }
 
                             // The RigidManager is the one registered in the object database.
                             if (PropName.CompareTo("RigidManager") == 0)
                             {
-                                RigidCollisionManager Man = RenveBex.Torque.Core.TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
-                                if (Man != null)
+                                RigidCollisionManager rigidManager = RenveBex.Torque.Core.TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
+                                if (rigidManager != null)
                                 {
-                                    properties[c].SetValue(component, Man, null);
+                                    properties[c].SetValue(component, rigidManager, null);
                                 }
                             }
                         } 
@@ -391,7 +387,7 @@ namespace TorqueXBuilder3D
                 {
                     TorqueComponent component = NewObject.Components.GetComponentByIndex(k);
 
-                    if (component != null && fom.RemovedComponents.Contains(component.ToString()))
+                    if (component != null && formAddComponent.RemovedComponents.Contains(component.ToString()))
                     {
                         NewObject.Components.RemoveComponent(component);
                     }
@@ -493,7 +489,7 @@ namespace TorqueXBuilder3D
 
                 // The current scene is serialized to autogen.xml and shown in the editor. This
                 // happens each time the editor becomes visible and a camera exists.
-                _Game.Serializer.Serialze(_pathToApplication + "\\autogen.xml");
+                _Game.Serializer.Serialize(_pathToApplication + "\\autogen.xml");
                 if (File.Exists(_pathToApplication + "\\autogen.xml"))
                 {
                     xmlEditor.LoadFile(_pathToApplication + "\\autogen.xml");
@@ -524,14 +520,14 @@ namespace TorqueXBuilder3D
         /******Project ******/
         private void menuProjectObjectTypes_Click(object sender, EventArgs e)
         {
-            FormObjectTypes fom = new FormObjectTypes();
+            FormObjectTypes formObjectTypes = new FormObjectTypes();
            
-            fom.ObjectTypes = GlobalValues.ObjectTypesList;
+            formObjectTypes.ObjectTypes = GlobalValues.ObjectTypesList;
           
-            if(fom.ShowDialog() == DialogResult.OK)
+            if(formObjectTypes.ShowDialog() == DialogResult.OK)
             {
               // Set the values of the global object from the form
-                GlobalValues.ArrayListData = fom.ObjectTypes;                                               
+                GlobalValues.ObjectTypesList = formObjectTypes.ObjectTypes;                                               
             }
            
         }
@@ -586,34 +582,34 @@ namespace TorqueXBuilder3D
                             }
                         case DisplayScaleMode.Display_1x1:
                             {
-                                scale = (float)1;
-                                scaleInverse = (float)1;
+                                scale = Display_1x1;
+                                scaleInverse = Display_1x1i;
                                 break;
                             }
                         case DisplayScaleMode.Display_Stretched:
                             {
-                                scale = (float)1;
-                                scaleInverse = (float)1;
+                                scale = Display_Stretched;
+                                scaleInverse = Display_Stretched;
                                 break;
                             }
                     }
 
 
                     // Game Window smaller than container...
-                    if ((int)(scale * ((float)panelDockContainer5.Height - (float)barViewportToolbar.Height)) <= (int)panelDockContainer5.Width)
+                    if ((int)(scale * (panelDockContainer5.Height - barViewportToolbar.Height)) <= panelDockContainer5.Width)
                     {
-                        panelViewport.Height = (int)((float)panelDockContainer5.Height) - (int)barViewportToolbar.Height;
-                        panelViewport.Width = (int)(scale * (float)panelViewport.Height);
-                        panelViewport.Top = (int)barViewportToolbar.Height;
-                        panelViewport.Left = (int)(((float)panelDockContainer5.Width - (float)panelViewport.Width) / (float)2);
+                        panelViewport.Height = panelDockContainer5.Height - barViewportToolbar.Height;
+                        panelViewport.Width = (int)(scale * panelViewport.Height);
+                        panelViewport.Top = barViewportToolbar.Height;
+                        panelViewport.Left = (int)((panelDockContainer5.Width - panelViewport.Width) / 2f);
                     }
                     // Game Window equal size or larger than container...
                     else
                     {
-                        panelViewport.Width = (int)panelDockContainer5.Width;
-                        panelViewport.Height = (int)((float)scaleInverse * (float)panelViewport.Width);
-                        panelViewport.Top = (int)(((float)panelDockContainer5.Height - (float)barViewportToolbar.Height - (float)panelViewport.Height) / (float)2) + (int)barViewportToolbar.Height;
-                        panelViewport.Left = (int)0;
+                        panelViewport.Width = panelDockContainer5.Width;
+                        panelViewport.Height = (int)(scaleInverse * panelViewport.Width);
+                        panelViewport.Top = (int)((panelDockContainer5.Height - barViewportToolbar.Height - panelViewport.Height) / 2f) + barViewportToolbar.Height;
+                        panelViewport.Left = 0;
                     }
 
                     if (this._Game != null)
@@ -960,11 +956,9 @@ namespace TorqueXBuilder3D
         {
             try
             {
-                TorqueObject NewObject = new TorqueObject();
-
                 // Pasting before anything has been copied makes _copySource null; the exception is
                 // swallowed and nothing is pasted.
-                NewObject = _copySource.CloneT();
+                TorqueObject NewObject = _copySource.CloneT();
                 // The copy takes its unique AutoName as its Name, so tree lookup by name does not
                 // collide with the source.
                 NewObject.Name = NewObject.AutoName;

@@ -102,13 +102,11 @@ namespace TorqueXBuilder3D
 
         private void FormMaterialEditor_Load(object sender, EventArgs e)
         {
-            string str;
             // Filenames must be assigned before the form loads. The list is filled in the same
             // order, so list indices can be used to index Filenames later.
             for (int i = 0; i < this.Filenames.Count; i++)
             {
-                str = this.Filenames[i].ToString();
-                this.lstMaterialTextures.Items.Add(str);
+                this.lstMaterialTextures.Items.Add(this.Filenames[i].ToString());
             }
             if (this.MaterialInstance != null)
             {
@@ -187,39 +185,39 @@ namespace TorqueXBuilder3D
             this.btnCancel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.btnCancel.ColorTable = eButtonColor.OrangeWithBackground;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(0x2f6, 0x1ad);
+            this.btnCancel.Location = new System.Drawing.Point(758, 429);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 9;
             this.btnCancel.Text = "Cancel";
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             this.btnOK.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.btnOK.ColorTable = eButtonColor.OrangeWithBackground;
-            this.btnOK.Location = new System.Drawing.Point(0x2a5, 0x1ad);
+            this.btnOK.Location = new System.Drawing.Point(677, 429);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.btnOK.Size = new System.Drawing.Size(75, 23);
             this.btnOK.TabIndex = 8;
             this.btnOK.Text = "OK";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.propertyMaterials.HelpVisible = false;
-            this.propertyMaterials.Location = new System.Drawing.Point(0x73, 0xdb);
+            this.propertyMaterials.Location = new System.Drawing.Point(115, 219);
             this.propertyMaterials.Name = "propertyMaterials";
-            this.propertyMaterials.Size = new System.Drawing.Size(0x139, 0xcb);
+            this.propertyMaterials.Size = new System.Drawing.Size(313, 203);
             this.propertyMaterials.TabIndex = 7;
             this.propertyMaterials.ToolbarVisible = false;
             this.lstMaterialTextures.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lstMaterialTextures.FormattingEnabled = true;
             this.lstMaterialTextures.HorizontalScrollbar = true;
-            this.lstMaterialTextures.Location = new System.Drawing.Point(0x73, 0x42);
+            this.lstMaterialTextures.Location = new System.Drawing.Point(115, 66);
             this.lstMaterialTextures.Name = "lstMaterialTextures";
-            this.lstMaterialTextures.Size = new System.Drawing.Size(0x139, 0x93);
+            this.lstMaterialTextures.Size = new System.Drawing.Size(313, 147);
             this.lstMaterialTextures.TabIndex = 5;
             this.lstMaterialTextures.SelectedIndexChanged += new EventHandler(this.lstMaterialTextures_SelectedIndexChanged);
             this.txtMaterialName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.txtMaterialName.Border.Class = "TextBoxBorder";
-            this.txtMaterialName.Location = new System.Drawing.Point(0x73, 12);
+            this.txtMaterialName.Location = new System.Drawing.Point(115, 12);
             this.txtMaterialName.Name = "txtMaterialName";
-            this.txtMaterialName.Size = new System.Drawing.Size(0x139, 0x15);
+            this.txtMaterialName.Size = new System.Drawing.Size(313, 21);
             this.txtMaterialName.TabIndex = 1;
             this.txtMaterialName.Leave += new EventHandler(this.txtMaterialName_TextChanged);
             this.txtMaterialName.TextChanged += new EventHandler(this.txtMaterialName_TextChanged);
@@ -229,9 +227,9 @@ namespace TorqueXBuilder3D
             this.cboMaterialType.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cboMaterialType.FormattingEnabled = true;
             this.cboMaterialType.Items.AddRange(new object[] { this.comboDetail, this.comboGeneric, this.comboLighting, this.comboSimple });
-            this.cboMaterialType.Location = new System.Drawing.Point(0x73, 0x27);
+            this.cboMaterialType.Location = new System.Drawing.Point(115, 39);
             this.cboMaterialType.Name = "cboMaterialType";
-            this.cboMaterialType.Size = new System.Drawing.Size(0x139, 0x15);
+            this.cboMaterialType.Size = new System.Drawing.Size(313, 21);
             this.cboMaterialType.TabIndex = 3;
             this.cboMaterialType.SelectedIndexChanged += new EventHandler(this.cboMaterialType_SelectedIndexChanged);
             this.comboDetail.Text = "Detail Material";
@@ -241,11 +239,11 @@ namespace TorqueXBuilder3D
             this.imgPreview.BackColor = System.Drawing.Color.Transparent;
             this.imgPreview.BorderStyle = BorderStyle.FixedSingle;
             this.imgPreview.Cursor = Cursors.Default;
-            this.imgPreview.Location = new System.Drawing.Point(0x1bc, 12);
+            this.imgPreview.Location = new System.Drawing.Point(444, 12);
             this.imgPreview.Name = "imgPreview";
-            this.imgPreview.Size = new System.Drawing.Size(0x185, 410);
+            this.imgPreview.Size = new System.Drawing.Size(389, 410);
             this.imgPreview.SizeMode = PictureBoxSizeMode.CenterImage;
-            this.imgPreview.TabIndex = 0x17;
+            this.imgPreview.TabIndex = 23;
             this.imgPreview.TabStop = false;
             this.imgPreview.Click += new EventHandler(this.imgPreview_Click);
             this.panelEx1.CanvasColor = SystemColors.Control;
@@ -257,7 +255,7 @@ namespace TorqueXBuilder3D
             this.panelEx1.Dock = DockStyle.Fill;
             this.panelEx1.Location = new System.Drawing.Point(0, 0);
             this.panelEx1.Name = "panelEx1";
-            this.panelEx1.Size = new System.Drawing.Size(0x34d, 0x1cd);
+            this.panelEx1.Size = new System.Drawing.Size(845, 461);
             this.panelEx1.Style.Alignment = StringAlignment.Center;
             this.panelEx1.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
             this.panelEx1.Style.BackColor2.ColorSchemePart = eColorSchemePart.PanelBackground2;
@@ -265,32 +263,32 @@ namespace TorqueXBuilder3D
             this.panelEx1.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
             this.panelEx1.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
             this.panelEx1.Style.GradientAngle = 90;
-            this.panelEx1.TabIndex = 0x18;
-            this.labelX4.Location = new System.Drawing.Point(15, 0xdb);
+            this.panelEx1.TabIndex = 24;
+            this.labelX4.Location = new System.Drawing.Point(15, 219);
             this.labelX4.Name = "labelX4";
-            this.labelX4.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.labelX4.Size = new System.Drawing.Size(75, 23);
             this.labelX4.TabIndex = 3;
             this.labelX4.Text = "Properties:";
-            this.labelX3.Location = new System.Drawing.Point(15, 0x42);
+            this.labelX3.Location = new System.Drawing.Point(15, 66);
             this.labelX3.Name = "labelX3";
-            this.labelX3.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.labelX3.Size = new System.Drawing.Size(75, 23);
             this.labelX3.TabIndex = 2;
             this.labelX3.Text = "Textures:";
-            this.labelX2.Location = new System.Drawing.Point(15, 0x27);
+            this.labelX2.Location = new System.Drawing.Point(15, 39);
             this.labelX2.Name = "labelX2";
-            this.labelX2.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.labelX2.Size = new System.Drawing.Size(75, 23);
             this.labelX2.TabIndex = 1;
             this.labelX2.Text = "Type:";
             this.labelX1.Location = new System.Drawing.Point(15, 12);
             this.labelX1.Name = "labelX1";
-            this.labelX1.Size = new System.Drawing.Size(0x4b, 0x17);
+            this.labelX1.Size = new System.Drawing.Size(75, 23);
             this.labelX1.TabIndex = 0;
             this.labelX1.Text = "Name:";
             base.AcceptButton = this.btnOK;
             base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.CancelButton = this.btnCancel;
-            base.ClientSize = new System.Drawing.Size(0x34d, 0x1cd);
+            base.ClientSize = new System.Drawing.Size(845, 461);
             base.Controls.Add(this.imgPreview);
             base.Controls.Add(this.btnCancel);
             base.Controls.Add(this.btnOK);
@@ -328,21 +326,21 @@ namespace TorqueXBuilder3D
                 {
                     case "Simple Material":
                         ((SimpleMaterial)this.material).TextureFilename = this.lstMaterialTextures.Text;
-                        ((SimpleMaterial)this.material).Name = this.txtMaterialName.Text;
+                        this.material.Name = this.txtMaterialName.Text;
                         break;
 
                     case "Detail Material":
                         ((DetailMaterial)this.material).TextureFilename = this.lstMaterialTextures.Text;
-                        ((DetailMaterial)this.material).Name = this.txtMaterialName.Text;
+                        this.material.Name = this.txtMaterialName.Text;
                         break;
 
                     case "Generic Shader Material":
-                        ((GenericMaterial)this.material).Name = this.txtMaterialName.Text;
+                        this.material.Name = this.txtMaterialName.Text;
                         break;
 
                     case "Lighting Material":
                         ((LightingMaterial)this.material).TextureFilename = this.lstMaterialTextures.Text;
-                        ((LightingMaterial)this.material).Name = this.txtMaterialName.Text;
+                        this.material.Name = this.txtMaterialName.Text;
                         break;
                 }
             }
