@@ -74,7 +74,7 @@ namespace Tests
             File.WriteAllText(schema, "<Schema><Component> A </Component><Component>B</Component><Component /><Component>A</Component></Schema>");
             object[] args = { schema, new ArrayList { "B" } };
             object reader = Activator.CreateInstance(typeof(FormMain).Assembly.GetType("TorqueXBuilder3D.SchemaReader"));
-            reader.GetType().GetMethod("GetComponentNames2").Invoke(reader, args);
+            reader.GetType().GetMethod("GetComponentNames").Invoke(reader, args);
             Assert.Equal(new object[] { "B", "A" }, ((ArrayList)args[1]).ToArray());
         }
     }

@@ -447,9 +447,9 @@ namespace RenveBex.Torque.T3D
 
             // Half the squared hypotenuse length equals the squared leg length of this right
             // isosceles triangle, so u and v run from 0 to 1 along each leg.
-            float invD = (float)(bx * bx + by * by) * 0.5f;
-            float u = (float)((x - ax) * (rx - ax) + (y - ay) * (ry - ay)) / invD;
-            float v = (float)((x - ax) * (lx - ax) + (y - ay) * (ly - ay)) / invD;
+            float legLengthSquared = (float)(bx * bx + by * by) * 0.5f;
+            float u = (float)((x - ax) * (rx - ax) + (y - ay) * (ry - ay)) / legLengthSquared;
+            float v = (float)((x - ax) * (lx - ax) + (y - ay) * (ly - ay)) / legLengthSquared;
 
             int cl = _GetLevel(cx, cy);
             if (cl >= level)
@@ -558,7 +558,7 @@ namespace RenveBex.Torque.T3D
 
             if (level > 0)
             {
-                int newSize = (int)size >> 1;
+                int newSize = size >> 1;
                 _ActivateCorners(x, y, newSize, level - 1);
                 _ActivateCorners(x + newSize, y, newSize, level - 1);
                 _ActivateCorners(x, y + newSize, newSize, level - 1);

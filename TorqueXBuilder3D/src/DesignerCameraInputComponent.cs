@@ -21,7 +21,7 @@ namespace TorqueXBuilder3D
     /// This is a custom camera input component that will function
     /// with the TorqueXBuilder3D editor.
     /// </summary>
-    public class DesignerCameraInputComponent : T3DCameraComponent, ITickObjectBuilder
+    public class DesignerCameraInputComponent : T3DCameraComponent, ITickObject
     {
         #region Public Member Variables
 
@@ -121,7 +121,7 @@ namespace TorqueXBuilder3D
 
         Vector3 right;
         Vector3 forward;
-        Vector3 _forwardVector = new Vector3(0, 1, 0);
+        Vector3 _forwardVector = Vector3.UnitY;
 
         List<TorqueObject> _arrayMovingObjects = new List<TorqueObject>();
         private List<TorqueObject> _listSceneObjects;
@@ -183,20 +183,12 @@ namespace TorqueXBuilder3D
         }
 
         /// <summary>
-        /// This gets called before the world has been updated.
-        /// </summary>
-        public void ProcessTick(RenveBex.Torque.Sim.Move move, float elapsed)
-        {
-            ProcessTick2(move, elapsed);
-        }
-
-        /// <summary>
-        /// Moves and turns the camera from the client input, handles mouse picking
-        /// and shows the camera position in the status bar.
+        /// This gets called before the world has been updated. Moves and turns the camera from
+        /// the client input, handles mouse picking and shows the camera position in the status bar.
         /// </summary>
         /// <param name="move">A "Move" structure that contains client input.</param>
         /// <param name="elapsed">Elapsed time between ticks (in seconds).</param>
-        public void ProcessTick2(Move move, float elapsed)
+        public void ProcessTick(Move move, float elapsed)
         {
             state = Mouse.GetState();
             if (_enabled)
@@ -583,7 +575,7 @@ namespace TorqueXBuilder3D
             if (keyboard >= 0)
             {
                 // Stick layout: 0 is the mouse raw axis, 1 is WASD movement, 2 is mouse movement,
-                // and 3 is arrow-key turning. ProcessTick2 depends on these indexes.
+                // and 3 is arrow-key turning. ProcessTick depends on these indexes.
                 _inputMap.BindMove(keyboard, (int)Keys.W, MoveMapTypes.StickDigitalUp, 1);
                 _inputMap.BindMove(keyboard, (int)Keys.S, MoveMapTypes.StickDigitalDown, 1);
                 _inputMap.BindMove(keyboard, (int)Keys.A, MoveMapTypes.StickDigitalLeft, 1);
@@ -631,7 +623,7 @@ namespace TorqueXBuilder3D
         protected override void _UpdateTransform()
         {
             // Pitch is negated so that positive _cameraEuler.X tilts the view the way
-            // ProcessTick2's Y buckets expect.
+            // ProcessTick's Y buckets expect.
             Matrix rotX = Matrix.CreateRotationX(-_cameraEuler.X);
 
             Matrix rotZ = Matrix.CreateRotationZ(_cameraEuler.Z);

@@ -21,12 +21,7 @@ namespace TorqueXBuilder3D
     using Microsoft.Xna.Framework.Graphics;
 
     using QWhale.Syntax;
-    using System;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Windows.Forms;
     using QWhale.Editor;
-    using Microsoft.Xna.Framework;
 
     public partial class FormMain : DevComponents.DotNetBar.Office2007Form
     {
@@ -140,15 +135,15 @@ namespace TorqueXBuilder3D
                         startPos = 0;
                         endPos = 0;
                         // vendors/renvebex/models/chair/shapemesh.dts
-                        int test = filename.IndexOf(asset) - 8;
+                        int folderPathLength = filename.IndexOf(asset) - 8;
                         // The folder path is taken to start at index 7, after a seven-character
                         // first segment and its separator, and to stop before the '\' that
                         // precedes the file name. For "models\chair\chair.dts" the file name
                         // starts at 13, so the length is 13 - 8 = 5 and strPath is "chair". When
                         // the result would be zero or negative, the file goes straight under the
                         // root.
-                        if(test > 0)
-                            strPath = filename.Substring(7, filename.IndexOf(asset) - 8);
+                        if(folderPathLength > 0)
+                            strPath = filename.Substring(7, folderPathLength);
                         else
                             strPath = "";
 
@@ -255,9 +250,9 @@ namespace TorqueXBuilder3D
                         startPos = 0;
                         endPos = 0;
                         // vendors/renvebex/models/chair/shapemesh.dts
-                        int test = filename.IndexOf(asset) - 8;
-                        if(test > 0)
-                            strPath = filename.Substring(7, filename.IndexOf(asset) - 8);
+                        int folderPathLength = filename.IndexOf(asset) - 8;
+                        if(folderPathLength > 0)
+                            strPath = filename.Substring(7, folderPathLength);
                         else
                             strPath = "";
 
@@ -764,23 +759,23 @@ namespace TorqueXBuilder3D
                                         formImportTerrain.RemoteControl(terrainFiles, _pathToProjectDataFolder + @"\terrains", _pathToProjectFile);
 
                                         // set up our terrain material
-                                        DetailMaterial DetailMaterial = new DetailMaterial();
+                                        DetailMaterial detailMaterial = new DetailMaterial();
 
-                                        DetailMaterial.Name = "TerrainDetailMaterial";
+                                        detailMaterial.Name = "TerrainDetailMaterial";
                                         
                                         // The texture is named relative to the project and without
                                         // an extension, unlike the absolute paths used for import.
-                                        DetailMaterial.TextureFilename = "data/terrains/SandDetail01";
+                                        detailMaterial.TextureFilename = "data/terrains/SandDetail01";
                                         // Sets the repeat count for the detail texture to 256.
-                                        DetailMaterial.DetailTextureRepeat = 256;
+                                        detailMaterial.DetailTextureRepeat = 256;
 
 
                                         // The material is registered in the tree and lists before
                                         // the terrain uses it, so it appears in the materials
                                         // branch even if terrain creation fails.
-                                        AddMaterialNode(DetailMaterial);
+                                        AddMaterialNode(detailMaterial);
 
-                                        _Game.CreateTGETerrain(_pathToApplicationData, DetailMaterial);
+                                        _Game.CreateTGETerrain(_pathToApplicationData, detailMaterial);
 
                                         SetPropertyGrid(_Game.CurrentlySelectedObject as RenveBex.Torque.T3D.XTerrain);
 
@@ -807,13 +802,13 @@ namespace TorqueXBuilder3D
                                     #region Procedural Terrain
                                     case "NodeProcTerrain":
                                         System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                                        ArrayList procedurLTerrainFiles = new ArrayList();
+                                        ArrayList proceduralTerrainFiles = new ArrayList();
                                         // A single image is copied before the procedural terrain
                                         // is generated.
-                                        procedurLTerrainFiles.Add(_pathToApplicationData + @"\data\terrains\Desert01.png");
+                                        proceduralTerrainFiles.Add(_pathToApplicationData + @"\data\terrains\Desert01.png");
 
                                         FormImportAsset formImportProceduralTerrain = new FormImportAsset();
-                                        formImportProceduralTerrain.RemoteControl(procedurLTerrainFiles, _pathToProjectDataFolder + @"\terrains", _pathToProjectFile);
+                                        formImportProceduralTerrain.RemoteControl(proceduralTerrainFiles, _pathToProjectDataFolder + @"\terrains", _pathToProjectFile);
 
                                         _Game.CreateProceduralTerrain(_pathToApplicationData);
                                         SetPropertyGrid(_Game.CurrentlySelectedObject as RenveBex.Torque.T3D.XTerrain);
@@ -998,7 +993,7 @@ namespace TorqueXBuilder3D
 
                 this.cboComponentProperties.Items.Clear();
                 ComboBoxItem item;
-                string typeNme;
+                string typeName;
 
                 //first make the intrinsic property editor the default selection
                 item = new ComboBoxItem();
@@ -1016,8 +1011,8 @@ namespace TorqueXBuilder3D
                     for (int i = 0; i < SceneObject.Components.GetNumComponents(); i++)
                     {
                         item = new ComboBoxItem();
-                        typeNme = SceneObject.Components.GetComponentByIndex(i).ToString();
-                        item.Text = typeNme.Substring(typeNme.LastIndexOf(".") + 1);
+                        typeName = SceneObject.Components.GetComponentByIndex(i).ToString();
+                        item.Text = typeName.Substring(typeName.LastIndexOf(".") + 1);
                         item.Tag = SceneObject.Components.GetComponentByIndex(i);
                         this.cboComponentProperties.Items.Add(item);
                     }
@@ -1030,8 +1025,8 @@ namespace TorqueXBuilder3D
                     for (int i = 0; i < SceneObject.CustomComponents.Count; i++)
                     {
                         item = new ComboBoxItem();
-                        typeNme = SceneObject.CustomComponents[i].ToString();
-                        item.Text = typeNme.Substring(typeNme.LastIndexOf(".") + 1);
+                        typeName = SceneObject.CustomComponents[i].ToString();
+                        item.Text = typeName.Substring(typeName.LastIndexOf(".") + 1);
                         item.Tag = SceneObject.CustomComponents[i];
                         this.cboComponentProperties.Items.Add(item);
                     }

@@ -116,7 +116,7 @@ namespace TorqueXBuilder3D
             this.menuTools = new DevComponents.DotNetBar.ButtonItem();
             this.menuHelp = new DevComponents.DotNetBar.ButtonItem();
             this.barMainMenu = new DevComponents.DotNetBar.Bar();
-            this.btnOpenPjoject = new DevComponents.DotNetBar.ButtonItem();
+            this.btnOpenProject = new DevComponents.DotNetBar.ButtonItem();
             this.btnNewScene = new DevComponents.DotNetBar.ButtonItem();
             this.btnOpenScene = new DevComponents.DotNetBar.ButtonItem();
             this.btnSaveScene = new DevComponents.DotNetBar.ButtonItem();
@@ -517,11 +517,11 @@ namespace TorqueXBuilder3D
             this.barMainMenu.TabIndex = 0;
             this.barMainMenu.ItemClick += new System.EventHandler(this.barMainMenu_ItemClick);
             // 
-            // btnOpenPjoject
+            // btnOpenProject
             // 
-            this.btnOpenPjoject.Name = "btnOpenPjoject";
-            this.btnOpenPjoject.Text = "Open Project";
-            this.btnOpenPjoject.Click += new System.EventHandler(this.btnOpenProject_Click);
+            this.btnOpenProject.Name = "btnOpenProject";
+            this.btnOpenProject.Text = "Open Project";
+            this.btnOpenProject.Click += new System.EventHandler(this.btnOpenProject_Click);
             // 
             // btnNewScene
             // 
@@ -564,7 +564,7 @@ namespace TorqueXBuilder3D
             // 
             this.barMainToolbar.Dock = System.Windows.Forms.DockStyle.Top;
             this.barMainToolbar.Items.AddRange(new DevComponents.DotNetBar.BaseItem[] {
-            this.btnOpenPjoject,
+            this.btnOpenProject,
             this.btnNewScene,
             this.btnOpenScene,
             this.btnSaveScene,

@@ -98,7 +98,7 @@ namespace TorqueXBuilder3D
         private string _pathToApplicationData = "";
         private string _pathToApplication = "";
         private string _sceneFilename = "";
-        private string _AppliationName = "Torque X Builder 3D";
+        private string _applicationName = "Torque X Builder 3D";
         private ArrayList _arrayComponents = new ArrayList();
         private ArrayList _arrayTextures = new ArrayList();
         private ArrayList _plugins = new ArrayList();
@@ -124,7 +124,7 @@ namespace TorqueXBuilder3D
                 this.dotNetBarManager.LoadLayout("Layout.prefs");
             }
 
-            this.Text = this._AppliationName;
+            this.Text = this._applicationName;
             this._pathToApplication = Application.StartupPath;
             this._pathToApplicationData = this._pathToApplication;
 
@@ -403,7 +403,7 @@ namespace TorqueXBuilder3D
                     System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                     // The window title uses only the file name part, the text after the last
                     // backslash.
-                    this.Text = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf(@"\") + 1) + " - " + this._AppliationName;
+                    this.Text = openFileDialog.FileName.Substring(openFileDialog.FileName.LastIndexOf(@"\") + 1) + " - " + this._applicationName;
                     this.xmlEditor.LoadFile(openFileDialog.FileName);
                     this._sceneFilename = openFileDialog.FileName;
 
@@ -494,12 +494,12 @@ namespace TorqueXBuilder3D
                 // The live scene is serialised to autogen.xml in the application folder and loaded
                 // into the editor, and the editor text is what gets saved. If the serialiser
                 // produces no file, the editor's current text is saved as it is.
-                this._Game.Serializer.Serialze(this._pathToApplication + @"\autogen.xml");
+                this._Game.Serializer.Serialize(this._pathToApplication + @"\autogen.xml");
                 if (System.IO.File.Exists(this._pathToApplication + @"\autogen.xml")) {
                     this.xmlEditor.LoadFile(this._pathToApplication + @"\autogen.xml");
                 }
                 this.xmlEditor.SaveFile(this._sceneFilename);
-                this.Text = this._sceneFilename.Substring(this._sceneFilename.LastIndexOf(@"\") + 1) + " - " + this._AppliationName;
+                this.Text = this._sceneFilename.Substring(this._sceneFilename.LastIndexOf(@"\") + 1) + " - " + this._applicationName;
                 System.Windows.Forms.Cursor.Current = Cursors.Default;
             }
 
@@ -518,14 +518,14 @@ namespace TorqueXBuilder3D
             if(saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                 this._sceneFilename = saveFileDialog.FileName;
-                this._Game.Serializer.Serialze(this._pathToApplication + @"\autogen.xml");
+                this._Game.Serializer.Serialize(this._pathToApplication + @"\autogen.xml");
                 if (System.IO.File.Exists(this._pathToApplication + @"\autogen.xml")) {
                     this.xmlEditor.LoadFile(this._pathToApplication + @"\autogen.xml");
                 }
                 this.xmlEditor.SaveFile(this._sceneFilename);
                 this._isSceneSaved = true;
                 System.Windows.Forms.Cursor.Current = Cursors.Default;
-                this.Text = this._sceneFilename.Substring(this._sceneFilename.LastIndexOf(@"\")+1) + " - " + this._AppliationName;
+                this.Text = this._sceneFilename.Substring(this._sceneFilename.LastIndexOf(@"\")+1) + " - " + this._applicationName;
             }
         }
 
@@ -572,7 +572,7 @@ namespace TorqueXBuilder3D
         {
             try {
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                this.Text = "*Untitled - " + this._AppliationName;
+                this.Text = "*Untitled - " + this._applicationName;
                 this._pathToProjectFile = this._pathToProjectFile.Replace('/', '\\');
 
                 // A new project goes to the front of the recent list. One already in the list
@@ -636,11 +636,10 @@ namespace TorqueXBuilder3D
 
                 SchemaReader schemaReader = new SchemaReader();
                 this._arrayComponents.Clear();
-                this._pathToProjectFile.Substring(0, this._pathToProjectFile.LastIndexOf(@"\"));
                 // The component names come from the schema next to the editor executable, not from
                 // the opened project. The list is cleared first so that names from a previous
                 // project do not accumulate.
-                schemaReader.GetComponentNames2(_pathToApplication+@"\myschema.txschema", ref this._arrayComponents);
+                schemaReader.GetComponentNames(_pathToApplication+@"\myschema.txschema", ref this._arrayComponents);
                 this.CreateModelAssetTree(VS.ContentFiles);
                 this.CreateDynamicModelAssetTree(VS.ContentFiles);
                 this.CreateImageAssetTree(VS.ContentFiles);
@@ -709,7 +708,7 @@ namespace TorqueXBuilder3D
                 string levelDataSceneFile = this._pathToProjectDataFolder + @"\levels\levelData.txscene";
                 if (File.Exists(levelDataSceneFile)) {
                     System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                    this.Text = levelDataSceneFile.Substring(levelDataSceneFile.LastIndexOf(@"\") + 1) + " - " + this._AppliationName;
+                    this.Text = levelDataSceneFile.Substring(levelDataSceneFile.LastIndexOf(@"\") + 1) + " - " + this._applicationName;
                     this.xmlEditor.LoadFile(levelDataSceneFile);
                     this._sceneFilename = levelDataSceneFile;
 

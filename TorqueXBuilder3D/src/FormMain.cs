@@ -127,7 +127,7 @@ namespace TorqueXBuilder3D
         private ButtonItem btnRedo;
         private ButtonItem btnFind;
         private ButtonItem btnCommit;
-        private ButtonItem btnOpenPjoject;
+        private ButtonItem btnOpenProject;
         private ButtonItem btnUndoScene;
         private ButtonItem btnRedoScene;
         private TextBoxItem txtQuickFind;

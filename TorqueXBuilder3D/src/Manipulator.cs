@@ -290,7 +290,7 @@ namespace TorqueXBuilder3D
 
         private Ray MouseRay(MouseState state)
         {
-            // Window pixels to back-buffer pixels, as the camera's ProcessTick2 scales them.
+            // Window pixels to back-buffer pixels, as the camera's ProcessTick scales them.
             System.Windows.Forms.Panel panel = TorqueXBuilderGame.Instance.Viewport3D;
             float x = state.X * _graphics.PreferredBackBufferWidth / (float)panel.Width;
             float y = state.Y * _graphics.PreferredBackBufferHeight / (float)panel.Height;

@@ -155,19 +155,17 @@ namespace TorqueXBuilder3D
 				return;
 			}
 
-            uint pick_id = mPickID;
-
             // Pushes and pops must stay paired and in reverse order so the buffer's matrix and ID
             // stacks are left as they were found.
             pick_buf.PushMatrix(MatrixMode.World, WorldMatrix);
-            pick_buf.PushPickID(pick_id);
+            pick_buf.PushPickID(mPickID);
 
             pick_buf.PopPickID();
             pick_buf.PopMatrix(MatrixMode.World);
         }
 #endregion
 
-        #region Muilities
+        #region Utilities
 
         private void CalculateBounds()
         {

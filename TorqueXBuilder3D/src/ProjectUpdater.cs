@@ -41,7 +41,7 @@ namespace TorqueXBuilder3D
                 return false;
             }
             string sPath = srcProject.Directory.ToString();
-            string pName = srcProject.Name.ToString();
+            string pName = srcProject.Name;
             string xmlNamespace = @"http://schemas.microsoft.com/developer/msbuild/2003";
             bool import = true;
             XmlDocument srcDoc = new XmlDocument();
@@ -56,7 +56,6 @@ namespace TorqueXBuilder3D
             // content project's Include path.
             ProjectName = srcProject.Directory.ToString() + @"\";
 
-            Dictionary<string, bool> docNames = new Dictionary<string, bool>();
       
 
             //In case we need the reference files
@@ -84,7 +83,7 @@ namespace TorqueXBuilder3D
                 return false;
             }
             sPath = srcProject.Directory.ToString();
-            pName = srcProject.Name.ToString();
+            pName = srcProject.Name;
             xmlNamespace = @"http://schemas.microsoft.com/developer/msbuild/2003";
             import = true;
 
@@ -106,7 +105,7 @@ namespace TorqueXBuilder3D
 
 
             //add in new files
-            Dictionary<string, bool> docNames2 = new Dictionary<string, bool>();
+            Dictionary<string, bool> existingContent = new Dictionary<string, bool>();
             nodesToSearch = rootnodes.SelectNodes("descendant::n:Content", nsmgrs);
            Boolean Removed = false;
 
@@ -115,9 +114,9 @@ namespace TorqueXBuilder3D
                 if (NodeIsValid(sPath, xn))
                 {
                     string Include = xn.Attributes.GetNamedItem("Include").Value;
-                    if (!docNames2.ContainsKey(Include))
+                    if (!existingContent.ContainsKey(Include))
                     {
-                        docNames2.Add(Include, true);
+                        existingContent.Add(Include, true);
                     }
                 }
                 else
@@ -140,9 +139,9 @@ namespace TorqueXBuilder3D
                 if (NodeIsValid(sPath, xn))
                 {
                     string Include = xn.Attributes.GetNamedItem("Include").Value;
-                    if (!docNames2.ContainsKey(Include))
+                    if (!existingContent.ContainsKey(Include))
                     {
-                        docNames2.Add(Include, true);
+                        existingContent.Add(Include, true);
                     }
                 }
                 else
@@ -161,9 +160,9 @@ namespace TorqueXBuilder3D
                 if (NodeIsValid(sPath, xn))
                 {
                     string Include = xn.Attributes.GetNamedItem("Include").Value;
-                    if (!docNames2.ContainsKey(Include))
+                    if (!existingContent.ContainsKey(Include))
                     {
-                        docNames2.Add(Include, true);
+                        existingContent.Add(Include, true);
                     }
                 }
                 else
@@ -181,7 +180,7 @@ namespace TorqueXBuilder3D
 
             // Walks the nested project's folder. Any newly found files are gathered into one new
             // ItemGroup.
-            ProjectUpdater pu = new ProjectUpdater(srcDoc, sPath, docNames2, xmlNamespace, import);
+            ProjectUpdater pu = new ProjectUpdater(srcDoc, sPath, existingContent, xmlNamespace, import);
             ProjectUpdater.Recurse(new DirectoryInfo(sPath), pu);
             XmlNode newIG = pu.ItemGroup;
 

@@ -57,7 +57,7 @@ namespace TorqueXBuilder3D
         /// game's materials and the object types of the Object Types list, each once. The file is
         /// deleted first; nothing is thrown.
         /// </summary>
-        public void Serialze(string path)
+        public void Serialize(string path)
         {
             try
             {

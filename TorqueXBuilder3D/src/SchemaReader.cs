@@ -9,7 +9,7 @@ namespace TorqueXBuilder3D
     /// </summary>
     internal class SchemaReader
     {
-        public void GetComponentNames2(string schemaPath, ref ArrayList componentNames)
+        public void GetComponentNames(string schemaPath, ref ArrayList componentNames)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(schemaPath);

@@ -286,7 +286,7 @@ namespace TorqueXBuilder3D
             _mainForm.GameInstance = this;
             // Destroying the main form's handle ends the game loop, so closing the editor exits
             // the process.
-            _mainForm.HandleDestroyed += myForm_HandleDestroyed;
+            _mainForm.HandleDestroyed += mainForm_HandleDestroyed;
             _mainForm.Show();
 
             //Create some materials, had to do this here since some FileIO
@@ -315,7 +315,7 @@ namespace TorqueXBuilder3D
             _blankMaterial.TextureFilename = _mainForm.ApplicationDataPath + "\\data\\images\\texture_blank.png";
         }
 
-        private void myForm_HandleDestroyed(object sender, EventArgs e)
+        private void mainForm_HandleDestroyed(object sender, EventArgs e)
         {
             // exiting out of the form should cause us to exit out of the game.
             this.Exit();
@@ -1229,7 +1229,7 @@ namespace TorqueXBuilder3D
             // dimensions.
             ResolveTexture2D ScreenBuffer = new ResolveTexture2D(_graphicsManager.GraphicsDevice, _graphicsManager.GraphicsDevice.DepthStencilBuffer.Width, _graphicsManager.GraphicsDevice.DepthStencilBuffer.Height, 1, SurfaceFormat.Color);
             _graphicsManager.GraphicsDevice.ResolveBackBuffer(ScreenBuffer);
-            ((Texture)ScreenBuffer).Save(OutputFilename, ImageFileFormat.Bmp);
+            ScreenBuffer.Save(OutputFilename, ImageFileFormat.Bmp);
             ScreenBuffer.Dispose();
             
             // Always returns the empty string set above.
@@ -1328,14 +1328,14 @@ namespace TorqueXBuilder3D
                         data.Position = startPos;
                         // Casts 1000 units down first. If that misses, the same ray is cast 1000
                         // units up, which handles objects that sit below the ground.
-                        data.Direction = new Vector3(0, 0, -1);
+                        data.Direction = -Vector3.UnitZ;
                         data.Length = 1000;
                         // Ignores the object being moved so the ray does not hit itself.
                         data.IgnoreObject = sceneComponent.Owner;
 
                         // Found by the test above.
-                        RigidCollisionManager des = TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
-                        des.CollisionScene.CastRay(data);
+                        RigidCollisionManager colManager = TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
+                        colManager.CollisionScene.CastRay(data);
 
                         // Did we hit something?
                         if (data.Intersection != Vector3.Zero)
@@ -1346,8 +1346,8 @@ namespace TorqueXBuilder3D
                             return;
                         }
                         // Didn't go down, try up.
-                        data.Direction = new Vector3(0, 0, 1);
-                        des.CollisionScene.CastRay(data);
+                        data.Direction = Vector3.UnitZ;
+                        colManager.CollisionScene.CastRay(data);
                         if (data.Intersection != Vector3.Zero)
                         {
                             sceneComponent.Position = data.Intersection;

@@ -89,7 +89,7 @@ namespace TorqueXBuilder3D
             }
 
             string strProjPath = fiProject.Directory.ToString();
-            string strProjName = fiProject.Name.ToString();
+            string strProjName = fiProject.Name;
 
             XmlDocument oXML = new XmlDocument();
             // Clearing the resolver stops the loader from fetching external DTDs or entities while
@@ -109,9 +109,9 @@ namespace TorqueXBuilder3D
             PathToProject = fiProject.Directory.ToString() + @"\";
 
             //Get all sub elements from NestedContentProject
-            XmlNodeList nodeLista = root.SelectNodes("descendant::n:NestedContentProject", nsmgr);
+            XmlNodeList nodeList = root.SelectNodes("descendant::n:NestedContentProject", nsmgr);
 
-            foreach (XmlNode n in nodeLista)
+            foreach (XmlNode n in nodeList)
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -129,7 +129,7 @@ namespace TorqueXBuilder3D
             }
 
             strProjPath = fiProject.Directory.ToString();
-            strProjName = fiProject.Name.ToString();
+            strProjName = fiProject.Name;
 
             oXML = new XmlDocument();
             oXML.XmlResolver = null;
@@ -144,8 +144,8 @@ namespace TorqueXBuilder3D
 
             /// Find all content, compile and none elements and add them to the _contentFiles dictionary.
             /// This dictionary will be read later on.
-            nodeLista = root.SelectNodes("descendant::n:Content", nsmgr);
-            foreach (XmlNode n in nodeLista.Cast<XmlNode>().ToList())
+            nodeList = root.SelectNodes("descendant::n:Content", nsmgr);
+            foreach (XmlNode n in nodeList.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -164,8 +164,8 @@ namespace TorqueXBuilder3D
 
             }
 
-            nodeLista = root.SelectNodes("descendant::n:Compile", nsmgr);
-            foreach (XmlNode n in nodeLista.Cast<XmlNode>().ToList())
+            nodeList = root.SelectNodes("descendant::n:Compile", nsmgr);
+            foreach (XmlNode n in nodeList.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -180,8 +180,8 @@ namespace TorqueXBuilder3D
                     }
             }
 
-            nodeLista = root.SelectNodes("descendant::n:None", nsmgr);
-            foreach (XmlNode n in nodeLista.Cast<XmlNode>().ToList())
+            nodeList = root.SelectNodes("descendant::n:None", nsmgr);
+            foreach (XmlNode n in nodeList.Cast<XmlNode>().ToList())
             {
                 if (NodeIsValid(strProjPath, n))
                 {
@@ -289,14 +289,14 @@ namespace TorqueXBuilder3D
             ContentPipelineNodeData pipelineData = _extensionsToInclude[fi.Extension];
             AddContentPipelineNodes(pipelineData.importer, pipelineData.processor, _rootDoc, subNode);
 
-            XmlNode subnode2 = _rootDoc.CreateElement("Name", _xmlNamespace);
+            XmlNode nameNode = _rootDoc.CreateElement("Name", _xmlNamespace);
             string assetName = fi.Name;
             // IndexOf finds the first occurrence, so a name repeating its extension earlier, such
             // as "a.png.png", is cut at the first ".png"; "ship.png" gives "ship".
             if(fi.Extension != null  && fi.Extension != string.Empty)
                 assetName = assetName.Substring(0, assetName.IndexOf(fi.Extension));
-            subnode2.InnerText = assetName;
-            subNode.AppendChild(subnode2);
+            nameNode.InnerText = assetName;
+            subNode.AppendChild(nameNode);
 
             _itemGroup.AppendChild(subNode);
         }
@@ -305,10 +305,10 @@ namespace TorqueXBuilder3D
         {
             XmlNode subNode;
 
-            // Despite its name, this flag is true when an importer or processor is given; only
-            // when both are null is the file copied to output with PreserveNewest instead.
-            bool useDefaultPipeline = (importer != null || processor != null);
-            if (!useDefaultPipeline)
+            // Only when both importer and processor are null is the file copied to output with
+            // PreserveNewest instead.
+            bool hasPipelineNodes = (importer != null || processor != null);
+            if (!hasPipelineNodes)
             {
                 subNode = root.CreateElement("CopyToOutputDirectory", _xmlNamespace);
                 subNode.InnerText = "PreserveNewest";
