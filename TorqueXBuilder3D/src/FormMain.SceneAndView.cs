@@ -95,7 +95,7 @@ namespace TorqueXBuilder3D
             string strEntry;
             TorqueObject to;
 
-            bool hasOnefoundRigidManager = false;
+            bool hasFoundRigidManager = false;
             List<TorqueObject> Objects = TorqueObjectDatabase.Instance.FindObjects<TorqueObject>();
             List<ModelNode> items = new List<ModelNode>();
             // The pick table is replaced outright, so picks from the previous build never linger.
@@ -126,13 +126,13 @@ namespace TorqueXBuilder3D
                 // The node gives a null Name back as "", so the tests below read it from there.
                 newTN.Name = to.Name;
 
-                if (newTN.Name.StartsWith("RigidManager") && hasOnefoundRigidManager == false)
+                if (newTN.Name.StartsWith("RigidManager") && hasFoundRigidManager == false)
                 {
-                    hasOnefoundRigidManager = true;
+                    hasFoundRigidManager = true;
                 }
                 else if (newTN.Name.StartsWith("RigidManager"))
                 {
-                    if (hasOnefoundRigidManager == true)
+                    if (hasFoundRigidManager == true)
                     {
                         // Deleting a duplicate manager leaves the scene needing a save.
                         _isSceneSaved = false;
