@@ -1315,9 +1315,10 @@ namespace TorqueXBuilder3D
                     Vector3 startPos = sceneComponent.Position;
 
                     XTerrain terrain = TorqueObjectDatabase.Instance.FindObject<XTerrain>();
+                    RigidCollisionManager colManager = TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
                     // The missing-terrain message appears when no XTerrain or no rigid collision
                     // manager exists. If both rays miss, the object simply stays put.
-                    if (terrain != null && TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>() != null)
+                    if (terrain != null && colManager != null)
                     {
                         TorqueObjectType type = TorqueObjectType.NoObjects;
                         // The type mask is built but not passed to the ray query, which uses
@@ -1333,8 +1334,6 @@ namespace TorqueXBuilder3D
                         // Ignores the object being moved so the ray does not hit itself.
                         data.IgnoreObject = sceneComponent.Owner;
 
-                        // Found by the test above.
-                        RigidCollisionManager colManager = TorqueObjectDatabase.Instance.FindObject<RigidCollisionManager>();
                         colManager.CollisionScene.CastRay(data);
 
                         // Did we hit something?
